@@ -60,7 +60,7 @@ namespace TallaVel.Common.UI
             try
             {
                 session = ThePage.Session["DataUser"];
-                i = (string)(session.GetType().GetProperty("STUPDATE").GetValue(session, null));
+                i = (string)(session.GetType().GetProperty("Stupdate").GetValue(session, null));
             }
             catch (Exception)
             {

@@ -507,4 +507,174 @@ namespace TallaVel.Common.UI
         #endregion
 
     }
+
+    public class ParameterRow
+    {
+        private string _Name;
+        private string _Label;
+        private int _ModeEdit;
+        private object _Value;
+        private object _Value2;
+        private IList _Values;
+        private string _StatementName;
+        private int _Width;
+        private int _Length;
+        private int _Length2;
+        private int _Row;
+        private string _Label2;
+        private Type _Type;
+        private ParameterRow _Param2;
+        private ParameterRow _Param3;
+        private bool[] _VisibleControls = new bool[] { true, true, true };
+        private ImageClickEventHandler _Handler;
+        private bool _Enable = true;
+        private bool _Editable = true;
+        private bool _AllowEmpty;
+        private bool _AllowRefresh;
+        private bool _Flexible;
+        private string _Hint = "";
+        private string _URL = "";
+
+        #region Getter Setter
+        public string Name
+        {
+            get { return _Name; }
+            set { _Name = value; }
+        }
+        public string Label
+        {
+            get { return _Label; }
+            set { _Label = value; }
+        }
+        public int ModeEdit
+        {
+            get { return _ModeEdit; }
+            set { _ModeEdit = value; }
+        }
+        public object Value
+        {
+            get { return _Value; }
+            set { _Value = value; }
+        }
+        public object Value2
+        {
+            get { return _Value2; }
+            set { _Value2 = value; }
+        }
+        public IList Values
+        {
+            get { return _Values; }
+            set { _Values = value; }
+        }
+        public string StatementName
+        {
+            get { return _StatementName; }
+            set { _StatementName = value; }
+        }
+        public int Width
+        {
+            get { return _Width; }
+            set { _Width = value; }
+        }
+        public int Length
+        {
+            get { return _Length; }
+            set { _Length = value; }
+        }
+        public int Length2
+        {
+            get { return _Length2; }
+            set { _Length2 = value; }
+        }
+        public int Row
+        {
+            get { return _Row; }
+            set { _Row = value; }
+        }
+        public string Label2
+        {
+            get { return _Label2; }
+            set { _Label2 = value; }
+        }
+        public Type Type
+        {
+            get { return _Type; }
+            set { _Type = value; }
+        }
+        public ParameterRow Param2
+        {
+            get { return _Param2; }
+            set { _Param2 = value; }
+        }
+        public ParameterRow Param3
+        {
+            get { return _Param3; }
+            set { _Param3 = value; }
+        }
+        public bool[] VisibleControls
+        {
+            get { return _VisibleControls; }
+            set { _VisibleControls = value; }
+        }
+        public ImageClickEventHandler Handler
+        {
+            get { return _Handler; }
+            set { _Handler = value; }
+        }
+        public bool Enable
+        {
+            get { return _Enable; }
+            set { _Enable = value; }
+        }
+        public bool Editable
+        {
+            get { return _Editable; }
+            set { _Editable = value; }
+        }
+        public bool AllowEmpty
+        {
+            get { return _AllowEmpty; }
+            set { _AllowEmpty = value; }
+        }
+        public bool AllowRefresh
+        {
+            get { return _AllowRefresh; }
+            set { _AllowRefresh = value; }
+        }
+        public bool Flexible
+        {
+            get { return _Flexible; }
+            set { _Flexible = value; }
+        }
+        public string Hint
+        {
+            get { return _Hint; }
+            set { _Hint = value; }
+        }
+        public string URL
+        {
+            get { return _URL; }
+            set { _URL = value; }
+        }
+        #endregion
+    }
+
+    //baris-baris form, dengan kunci Name, terurut sesuai urutan penambahan.
+    public class HashTableofParameterRow : Hashtable
+    {
+        private ArrayList _Rows = new ArrayList();
+
+        public override void Add(object key, object value)
+        {
+            base.Add(key, value);
+            _Rows.Add(value);
+        }
+
+        public void BindParameterRow(GridView ugrv)
+        {
+            ugrv.DataKeyNames = new string[] { "Name", "ModeEdit", "AllowEmpty", "Width", "AllowRefresh", "Editable", "Enable" };
+            ugrv.DataSource = _Rows;
+            ugrv.DataBind();
+        }
+    }
 }

@@ -1348,7 +1348,7 @@ namespace TallaVel.Common.UI
 		protected void ClearDataControl(bool clearFilter, bool clearFilterFormEntry)
 		{
 			string[] fields = this.dc.GetFields();
-            string entryStyle = this.GetViewListProperties().EntryStyle;
+            int entryStyle = this.GetViewListProperties().EntryStyle;
 
 			GridView Ugrv = this.ugrv_filter;
 

@@ -1,0 +1,6 @@
+namespace TallaVel.Common.UI
+{
+    public interface IProperties
+    {
+    }
+}
