@@ -1,32 +1,32 @@
 using System;
 using System.Collections;
 using System.Linq;
+using Example;
 using TallaVel.Common.Base;
-using TallaVel.Common.UI;
 using Xunit;
 
 namespace TallaVel.Common.UI.Tests
 {
-    public class DataControlTests
+    public class DataControlTests : WebTest
     {
         [Fact]
         public void RowIsInsertedViewedLoadedUpdatedAndDeleted()
         {
-            AkunControl dc = new AkunControl { Kode = "DL1", Nama = "Kas", Saldo = 12.5m, Tanggal = new DateTime(2026, 1, 2), Aktif = true, Jenis = "K" };
+            RekeningControl dc = new RekeningControl { Kode = "3", Nama = "Ekuitas", Saldo = 12.5m, Tanggal = new DateTime(2026, 1, 2), Jenis = "K" };
             Assert.Equal(1, dc.Insert(""));
             IList rows = dc.View("");
-            AkunControl row = Assert.IsType<AkunControl>(rows[rows.Count - 1]);
+            RekeningControl row = Assert.IsType<RekeningControl>(rows[rows.Count - 1]);
             Assert.Equal(12.5m, row.Saldo);
 
-            AkunControl loaded = new AkunControl { Kode = "DL1" };
+            RekeningControl loaded = new RekeningControl { Kode = "3" };
             Assert.Same(loaded, loaded.Load(""));
-            Assert.Equal("Kas", loaded.Nama);
+            Assert.Equal("Ekuitas", loaded.Nama);
             Assert.Equal(new DateTime(2026, 1, 2), loaded.Tanggal);
 
-            loaded.Nama = "Kas Besar";
+            loaded.Nama = "Modal";
             Assert.Equal(1, loaded.Update(""));
             loaded.Load();
-            Assert.Equal("Kas Besar", loaded.Nama);
+            Assert.Equal("Modal", loaded.Nama);
 
             Assert.Equal(1, loaded.Delete(""));
             Assert.Null(loaded.Load("Load"));
@@ -35,29 +35,24 @@ namespace TallaVel.Common.UI.Tests
         [Fact]
         public void LabelNamesTheStatementAndResultClassFillsRows()
         {
-            AkunControl dc = new AkunControl { Kode = "DL2", Nama = "Bank", Jenis = "Z" };
-            dc.Insert("");
-            try
-            {
-                IList byJenis = dc.View("ByJenis");
-                Assert.Equal("DL2", ((AkunControl)Assert.Single(byJenis)).Kode);
-                IList lookup = dc.View("Akun", "Lookup", dc);
-                Assert.Contains(lookup.Cast<BaseParameter>(), p => p.Key == "DL2");
-            }
-            finally
-            {
-                dc.Delete("");
-            }
+            RekeningControl dc = new RekeningControl { Kode = "2.1" };
+            Assert.Equal(1, dc.Update("Header"));
+            Assert.Equal("H", ((RekeningControl)dc.Load("")).Type);
+            IList lookup = dc.View("Rekening", "Lookup", dc);
+            RekeningLookup first = Assert.IsType<RekeningLookup>(lookup[0]);
+            Assert.Equal("1", first.Key);
+            Assert.Equal("Aset", first.Nama);
+            Assert.DoesNotContain(lookup.Cast<BaseParameter>(), p => p.Key == "1.1.01");
         }
 
         [Fact]
         public void MissingStatementAndFailingSqlComeBackWithTheirId()
         {
-            AkunControl dc = new AkunControl();
+            RekeningControl dc = new RekeningControl { Kode = "1.1.01", Nama = "Dobel" };
             Exception missing = Assert.ThrowsAny<Exception>(() => dc.View("Nothing"));
-            Assert.Contains("Akun.Nothing", missing.Message);
-            Exception failing = Assert.ThrowsAny<Exception>(() => dc.View("Broken"));
-            Assert.Contains("Akun.Broken", failing.Message);
+            Assert.Contains("Rekening.Nothing", missing.Message);
+            Exception failing = Assert.ThrowsAny<Exception>(() => dc.Insert(""));
+            Assert.Contains("Rekening.Insert", failing.Message);
         }
     }
 }

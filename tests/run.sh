@@ -11,5 +11,4 @@ $RUN "$PGBIN/initdb" -D "$PGDATA" -A trust -U postgres >/dev/null
 $RUN "$PGBIN/pg_ctl" -D "$PGDATA" -l "$PGDATA/log" -w -o "-p $PGPORT -k $PGDATA -c listen_addresses=127.0.0.1" start >/dev/null
 trap '$RUN "$PGBIN/pg_ctl" -D "$PGDATA" -m fast stop >/dev/null; rm -rf "$PGDATA"' EXIT
 psql -q -X -h 127.0.0.1 -p $PGPORT -U postgres -c "create database tallavel_test"
-psql -q -X -h 127.0.0.1 -p $PGPORT -U postgres -d tallavel_test -v ON_ERROR_STOP=1 -f schema.sql
 dotnet test "$@"

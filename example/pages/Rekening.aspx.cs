@@ -98,28 +98,28 @@ namespace Example
         #endregion
 
         #region Events
-        protected void ubtn_Add_Click(object sender, ImageClickEventArgs e)
+        public void ubtn_Add_Click(object sender, ImageClickEventArgs e)
         {
             Show(basePage.ubtn_Add_Click(sender, e, Mpp, ulbl_Judul));
         }
 
-        protected void ubtn_Save_Click(object sender, ImageClickEventArgs e)
+        public void ubtn_Save_Click(object sender, ImageClickEventArgs e)
         {
             Refresh(basePage.ubtn_Save_Click(sender, e, ulbl_Judul, Mpp));
         }
 
-        protected void ubtn_Cancel_Click(object sender, ImageClickEventArgs e)
+        public void ubtn_Cancel_Click(object sender, ImageClickEventArgs e)
         {
             Show(basePage.ubtn_Cancel_Click(sender, e, Mpp));
         }
 
-        protected void ubtn_Delete_Click(object sender, ImageClickEventArgs e)
+        public void ubtn_Delete_Click(object sender, ImageClickEventArgs e)
         {
             Exception ex = basePage.ubtn_Delete_Click(sender, e);
             Refresh(ex ?? new Exception("Hapus data berhasil!"));
         }
 
-        protected void ubtn_Export_Click(object sender, ImageClickEventArgs e)
+        public void ubtn_Export_Click(object sender, ImageClickEventArgs e)
         {
             Exception ex = basePage.Export();
             uhl_Export.Visible = ex.InnerException != null;
@@ -127,34 +127,34 @@ namespace Example
             Show(ex.InnerException != null ? new Exception("Export selesai:") : ex);
         }
 
-        protected void ugrv_list_RowCommand(object sender, GridViewCommandEventArgs e)
+        public void ugrv_list_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             if (Array.IndexOf(new string[] { "Select", "AddChild", "AddNode", "Print" }, e.CommandName) > -1)
                 Show(basePage.ugrv_list_RowCommand(sender, e, Mpp, ulbl_Judul));
         }
 
-        protected void ugrv_list_RowCreated(object sender, GridViewRowEventArgs e)
+        public void ugrv_list_RowCreated(object sender, GridViewRowEventArgs e)
         {
             basePage.ugrv_list_RowCreated(sender, e);
         }
 
-        protected void ugrv_list_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        public void ugrv_list_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             Show(basePage.ugrv_list_PageIndexChanging(sender, e));
         }
 
-        protected void ugrv_list_RowEditing(object sender, GridViewEditEventArgs e)
+        public void ugrv_list_RowEditing(object sender, GridViewEditEventArgs e)
         {
             Show(basePage.ugrv_list_RowEditing(sender, e));
         }
 
-        protected void ugrv_list_RowUpdating(object sender, GridViewUpdateEventArgs e)
+        public void ugrv_list_RowUpdating(object sender, GridViewUpdateEventArgs e)
         {
             ugrv_list.EditIndex = -1;
             Show(basePage.ugrv_list_RowUpdating(sender, e));
         }
 
-        protected void ugrv_list_RowCancelingEdit(object sender, GridViewCancelEditEventArgs e)
+        public void ugrv_list_RowCancelingEdit(object sender, GridViewCancelEditEventArgs e)
         {
             Show(basePage.ugrv_list_RowCancelingEdit(sender, e));
         }

@@ -1,0 +1,64 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Xunit;
+
+namespace TallaVel.Common.UI.Tests
+{
+    public class ModeEditTests : WebTest
+    {
+        //kelas bernama sama, sehingga statement-nya tetap "Rekening.*"; entri memakai jenis yang tidak dipakai halaman contoh.
+        public class RekeningControl : Example.RekeningControl
+        {
+            public override HashTableofParameterRow GetEntries(HttpContext context)
+            {
+                HashTableofParameterRow rows = new HashTableofParameterRow();
+                Example.Rows.Add(rows, "Nama", "Nama", PropertyProperty.ModeEdit.Memo, Nama, false).Row = 3;
+                ParameterRow jenis = Example.Rows.Add(rows, "Jenis", "Jenis", PropertyProperty.ModeEdit.Rbl, Jenis, false);
+                jenis.Values = JENIS;
+                jenis.StatementName = "Key=Field";
+                Example.Rows.Add(rows, "Type", "Tipe", PropertyProperty.ModeEdit.ModalLookup, Type, false);
+                ParameterRow cari = Example.Rows.Add(rows, "FilterNama", "Cari", PropertyProperty.ModeEdit.Lookup, FilterNama, true);
+                cari.StatementName = "pick('{0}','{1}','{2}')";
+                cari.AllowRefresh = true;
+                ParameterRow kode = Example.Rows.Add(rows, "Kode,FilterJenis", "Kode", PropertyProperty.ModeEdit.Lookup2, Kode, false);
+                kode.Param2 = new ParameterRow();
+                kode.StatementName = "lookup('{0}','{1}')";
+                return rows;
+            }
+        }
+
+        [Fact]
+        public void MemoRadioModalLookupLookupAndLookup2AreDrawnAndReadBack()
+        {
+            RekeningTestPage page = new RekeningTestPage();
+            CurrentPage = page;
+            Post();
+            page.Load();
+            page.BasePage.dc = new RekeningControl { Kode = "1.1.02", Nama = "Kas di Bank", Jenis = "B", Type = "D", FilterJenis = "x", Mode = 2 };
+            page.BasePage.BindDataFormEntry(page.Form, BaseViewList.ENTRY);
+
+            TextBox memo = (TextBox)page.FormControl(page.Form, 0, "utxt_Value");
+            Assert.Equal(TextBoxMode.MultiLine, memo.TextMode);
+            Assert.Equal(3, memo.Rows);
+            RadioButtonList rbl = (RadioButtonList)page.FormControl(page.Form, 1, "orbl_Type");
+            Assert.True(rbl.Visible);
+            Assert.Equal("B", rbl.SelectedValue);
+            Assert.Equal("D", ((TextBox)page.FormControl(page.Form, 2, "utxt_Value")).Text);
+            ImageButton lookup = (ImageButton)page.FormControl(page.Form, 3, "ubtn_Lookup");
+            Assert.True(lookup.Visible);
+            Assert.StartsWith("pick('" + page.FormControl(page.Form, 3, "utxt_Value").UniqueID + "'", lookup.Attributes["OnClick"]);
+            TextBox kode = (TextBox)page.FormControl(page.Form, 4, "utxt_Value"), filter = (TextBox)page.FormControl(page.Form, 4, "utxt_Value2");
+            Assert.Equal("1.1.02", kode.Text);
+            Assert.Equal("x", filter.Text);
+            Assert.True(kode.ReadOnly);
+
+            Post(memo, "Bank BNI", rbl, "K", page.FormControl(page.Form, 2, "utxt_Value"), "D", kode, "1.1.02", filter, "x");
+            page.ubtn_Save_Click(null, new ImageClickEventArgs(1, 1));
+            Assert.Equal("Ubah data berhasil!", page.Message);
+            Example.RekeningControl row = (Example.RekeningControl)new Example.RekeningControl { Kode = "1.1.02" }.Load("");
+            Assert.Equal("Bank BNI", row.Nama);
+            Assert.Equal("K", row.Jenis);
+        }
+    }
+}

@@ -1,0 +1,204 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Example;
+using TallaVel.Common.Base;
+using Xunit;
+
+namespace TallaVel.Common.UI.Tests
+{
+    public class ViewListTests : WebTest
+    {
+        private RekeningTestPage page;
+        private static readonly ImageClickEventArgs Click = new ImageClickEventArgs(1, 1);
+
+        public ViewListTests()
+        {
+            page = new RekeningTestPage();
+            CurrentPage = page;
+            Post();
+            page.Load();
+        }
+
+        private string[] Codes()
+        {
+            return page.List.DataKeys.Cast<DataKey>().Select(k => (string)k["Kode"]).ToArray();
+        }
+
+        private Label Footer(string id)
+        {
+            return (Label)page.List.FooterRow.FindControl(id);
+        }
+
+        private Control Form(int row, string id)
+        {
+            return page.FormControl(page.Form, row, id);
+        }
+
+        private void RowCommand(string command, int row)
+        {
+            page.ugrv_list_RowCommand(page.List, new GridViewCommandEventArgs(page.List, new CommandEventArgs(command, row.ToString())));
+        }
+
+        private RekeningControl Row(string kode)
+        {
+            RekeningControl dc = new RekeningControl { Kode = kode };
+            return (RekeningControl)dc.Load("");
+        }
+
+        [Fact]
+        public void OpenListsFirstPageWithFootersAndButtonsByModePage()
+        {
+            Assert.StartsWith("Pengambilan data berhasil", page.Message);
+            Assert.Equal(new[] { "1", "1.1", "1.1.01", "1.1.02", "1.2" }, Codes());
+            Assert.Equal("Sub Total", Footer("ulbl_SubTotal2").Text);
+            Assert.Equal("27,250,000.00", Footer("ulbl_SubTotal3").Text);
+            Assert.Equal("28,500,000.00", Footer("ulbl_GrandTotal3").Text);
+            Assert.Equal(new[] { false, true, true, false }, page.Buttons.Select(b => b.Visible).ToArray());
+        }
+
+        [Fact]
+        public void FindFiltersByNameAndJenisDropDownReloads()
+        {
+            Post(page.FormControl(page.Filter, 1, "utxt_Value"), "kas");
+            page.Postback();
+            page.ubtn_Find_Click(null, Click);
+            Assert.Equal(new[] { "1.1", "1.1.01", "1.1.02" }, Codes());
+
+            DropDownList jenis = (DropDownList)page.FormControl(page.Filter, 0, "uddl_Value");
+            Post(jenis, "K");
+            page.Postback();
+            ((IPostBackDataHandler)jenis).RaisePostDataChangedEvent();
+            Assert.Equal(new[] { "1.1.01" }, Codes());
+        }
+
+        [Fact]
+        public void PagingShowsTheNextRows()
+        {
+            page.ugrv_list_PageIndexChanging(page.List, new GridViewPageEventArgs(1));
+            Assert.Equal(new[] { "2", "2.1" }, Codes());
+        }
+
+        [Fact]
+        public void AddOpensFormRefusesEmptyAndInsertsWithNullJenis()
+        {
+            page.ubtn_Add_Click(null, Click);
+            Assert.True(page.FormPanel.Visible);
+            Assert.Equal("Rekening - ADD", page.Judul);
+
+            page.ubtn_Save_Click(null, Click);
+            Assert.Equal("Data tidak boleh kosong!", page.Message);
+
+            Post(Form(0, "utxt_Value"), "3", Form(1, "utxt_Value"), "Ekuitas", Form(2, "unum_Value"), "1,234.50", Form(4, "uchk_Value"), "on");
+            page.ubtn_Save_Click(null, Click);
+            Assert.Equal("Tambah data berhasil!", page.Message);
+            RekeningControl row = Row("3");
+            Assert.Equal(1234.50m, row.Saldo);
+            Assert.True(row.Aktif);
+            Assert.Null(row.Jenis);
+            Assert.Contains("3", Codes());
+        }
+
+        [Fact]
+        public void SelectFillsFormKeepsReadOnlyFilterAndSaveUpdates()
+        {
+            Post(page.FormControl(page.Filter, 1, "utxt_Value"), "Kas");
+            page.Postback();
+            page.ubtn_Find_Click(null, Click);
+            RowCommand("Select", 1);
+            Assert.Equal("Rekening - EDIT", page.Judul);
+            Assert.Equal("Kas", page.Dc.FilterNama);
+            Assert.Equal("1.1.01", ((Label)Form(0, "ulbl_Label2")).Text);
+            Assert.Equal("Kas Kecil", ((TextBox)Form(1, "utxt_Value")).Text);
+            Assert.Equal("1,500,000.00", ((TextBox)Form(2, "unum_Value")).Text);
+
+            Post(Form(1, "utxt_Value"), "Kas Kecil Baru", Form(2, "unum_Value"), "10", Form(4, "uchk_Value"), "on", Form(5, "uddl_Value"), "B");
+            page.ubtn_Save_Click(null, Click);
+            Assert.Equal("Ubah data berhasil!", page.Message);
+            RekeningControl row = Row("1.1.01");
+            Assert.Equal("Kas Kecil Baru", row.Nama);
+            Assert.Equal("B", row.Jenis);
+        }
+
+        [Fact]
+        public void CancelHidesTheForm()
+        {
+            page.ubtn_Add_Click(null, Click);
+            page.ubtn_Cancel_Click(null, Click);
+            Assert.False(page.FormPanel.Visible);
+            Assert.Equal(0, page.Dc.Mode);
+        }
+
+        [Fact]
+        public void DeleteRemovesDetailAndRefusesHeaderAndReferencedRows()
+        {
+            page.ubtn_Delete_Click(new ImageButton { CommandArgument = "4" }, Click);
+            Assert.Null(Row("1.2"));
+            Assert.DoesNotContain("1.2", Codes());
+
+            page.ubtn_Delete_Click(new ImageButton { CommandArgument = "2" }, Click);
+            Assert.Equal("Data masih dipakai oleh data lain, tidak bisa dihapus!", page.Message);
+            page.ubtn_Delete_Click(new ImageButton { CommandArgument = "0" }, Click);
+            Assert.StartsWith("Tipe header tidak dapat dihapus!", page.Message);
+            Assert.NotNull(Row("1"));
+        }
+
+        [Fact]
+        public void InlineEditUpdatesRowAndCancelLeavesEditMode()
+        {
+            page.ugrv_list_RowEditing(page.List, new GridViewEditEventArgs(3));
+            TableCell nama = page.List.Rows[3].Cells[1], saldo = page.List.Rows[3].Cells[2];
+            Assert.Equal("Kas di Bank", ((TextBox)nama.FindControl("utxt_Value2")).Text);
+            ((TextBox)nama.FindControl("utxt_Value2")).Text = "Bank BRI";
+            ((TextBox)saldo.FindControl("unum_Value3")).Text = "99.50";
+            page.ugrv_list_RowUpdating(page.List, new GridViewUpdateEventArgs(3));
+            Assert.Equal("Ubah data berhasil!", page.Message);
+            Assert.Equal(-1, page.List.EditIndex);
+            Assert.Equal(99.50m, Row("1.1.02").Saldo);
+
+            page.ugrv_list_RowEditing(page.List, new GridViewEditEventArgs(3));
+            page.ugrv_list_RowCancelingEdit(page.List, new GridViewCancelEditEventArgs(3));
+            Assert.Equal(-1, page.List.EditIndex);
+            Assert.Equal("Bank BRI", Row("1.1.02").Nama);
+        }
+
+        [Fact]
+        public void ExportWritesCsvOfTheListAndOffersItsLink()
+        {
+            page.ubtn_Export_Click(null, Click);
+            Assert.Equal("../Temp/file.csv", page.ExportLink.NavigateUrl);
+            string[] lines = File.ReadAllLines(Path.Combine(AppPath, "Temp", "file.csv"));
+            Assert.Equal("Kode;Nama;Saldo;Aktif;Jenis", lines[0]);
+            Assert.Equal("1.1.01;Kas Kecil;1500000.00;True;K", lines[3]);
+            Assert.Equal(8, lines.Length);
+        }
+
+        [Fact]
+        public void AddChildMakesParentHeaderAndAddNodeAddsSibling()
+        {
+            RowCommand("AddChild", 2);
+            Assert.Equal("Rekening - ADD ANAK", page.Judul);
+            Assert.Equal("1.1.01.", ((TextBox)Form(0, "utxt_Value")).Text);
+            Post(Form(0, "utxt_Value"), "1.1.01.01", Form(1, "utxt_Value"), "Kas Kecil Pusat", Form(2, "unum_Value"), "0");
+            page.ubtn_Save_Click(null, Click);
+            Assert.Equal("Tambah data berhasil!", page.Message);
+            Assert.Equal("D", Row("1.1.01.01").Type);
+            Assert.Equal("H", Row("1.1.01").Type);
+
+            page.ugrv_list_PageIndexChanging(page.List, new GridViewPageEventArgs(0));
+            RowCommand("AddNode", 4);
+            Assert.Equal("Rekening - ADD SAUDARA", page.Judul);
+            Assert.Equal("1.1.", ((TextBox)Form(0, "utxt_Value")).Text);
+        }
+
+        [Fact]
+        public void PrintLoadsTheRowIntoTheFilter()
+        {
+            RowCommand("Print", 2);
+            Assert.Equal("K", ((DropDownList)page.FormControl(page.Filter, 0, "uddl_Value")).SelectedValue);
+            Assert.Equal("Kas Kecil", ((TextBox)page.FormControl(page.Filter, 1, "utxt_Value")).Text);
+        }
+    }
+}
