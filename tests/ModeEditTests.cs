@@ -31,31 +31,28 @@ namespace TallaVel.Common.UI.Tests
         [Fact]
         public void MemoRadioModalLookupLookupAndLookup2AreDrawnAndReadBack()
         {
-            RekeningTestPage page = new RekeningTestPage();
-            CurrentPage = page;
-            Post();
-            page.Load();
-            page.BasePage.dc = new RekeningControl { Kode = "1.1.02", Nama = "Kas di Bank", Jenis = "B", Type = "D", FilterJenis = "x", Mode = 2 };
-            page.BasePage.BindDataFormEntry(page.Form, BaseViewList.ENTRY);
+            Example.RekeningPage page = Open(new Example.RekeningPage());
+            page.basePage.dc = new RekeningControl { Kode = "1.1.02", Nama = "Kas di Bank", Jenis = "B", Type = "D", FilterJenis = "x", Mode = 2 };
+            page.basePage.BindDataFormEntry(page.ugrv_form, BaseViewList.ENTRY);
 
-            TextBox memo = (TextBox)page.FormControl(page.Form, 0, "utxt_Value");
+            TextBox memo = (TextBox)Pages.Cell(page.ugrv_form, 0, "utxt_Value");
             Assert.Equal(TextBoxMode.MultiLine, memo.TextMode);
             Assert.Equal(3, memo.Rows);
-            RadioButtonList rbl = (RadioButtonList)page.FormControl(page.Form, 1, "orbl_Type");
+            RadioButtonList rbl = (RadioButtonList)Pages.Cell(page.ugrv_form, 1, "orbl_Type");
             Assert.True(rbl.Visible);
             Assert.Equal("B", rbl.SelectedValue);
-            Assert.Equal("D", ((TextBox)page.FormControl(page.Form, 2, "utxt_Value")).Text);
-            ImageButton lookup = (ImageButton)page.FormControl(page.Form, 3, "ubtn_Lookup");
+            Assert.Equal("D", ((TextBox)Pages.Cell(page.ugrv_form, 2, "utxt_Value")).Text);
+            ImageButton lookup = (ImageButton)Pages.Cell(page.ugrv_form, 3, "ubtn_Lookup");
             Assert.True(lookup.Visible);
-            Assert.StartsWith("pick('" + page.FormControl(page.Form, 3, "utxt_Value").UniqueID + "'", lookup.Attributes["OnClick"]);
-            TextBox kode = (TextBox)page.FormControl(page.Form, 4, "utxt_Value"), filter = (TextBox)page.FormControl(page.Form, 4, "utxt_Value2");
+            Assert.StartsWith("pick('" + Pages.Cell(page.ugrv_form, 3, "utxt_Value").UniqueID + "'", lookup.Attributes["OnClick"]);
+            TextBox kode = (TextBox)Pages.Cell(page.ugrv_form, 4, "utxt_Value"), filter = (TextBox)Pages.Cell(page.ugrv_form, 4, "utxt_Value2");
             Assert.Equal("1.1.02", kode.Text);
             Assert.Equal("x", filter.Text);
             Assert.True(kode.ReadOnly);
 
-            Post(memo, "Bank BNI", rbl, "K", page.FormControl(page.Form, 2, "utxt_Value"), "D", kode, "1.1.02", filter, "x");
+            Post(memo, "Bank BNI", rbl, "K", Pages.Cell(page.ugrv_form, 2, "utxt_Value"), "D", kode, "1.1.02", filter, "x");
             page.ubtn_Save_Click(null, new ImageClickEventArgs(1, 1));
-            Assert.Equal("Ubah data berhasil!", page.Message);
+            Assert.Equal("Ubah data berhasil!", page.ulbl_Message.Text);
             Example.RekeningControl row = (Example.RekeningControl)new Example.RekeningControl { Kode = "1.1.02" }.Load("");
             Assert.Equal("Bank BNI", row.Nama);
             Assert.Equal("K", row.Jenis);

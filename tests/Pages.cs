@@ -1,63 +1,74 @@
 using System;
+using System.Reflection;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Example;
-using TallaVel.Common.UI;
 
 namespace TallaVel.Common.UI.Tests
 {
-    //Halaman list contoh dengan kontrol yang biasanya dibuat dari markup .aspx-nya.
-    public class RekeningTestPage : RekeningPage
+    //Membuat kontrol halaman contoh seperti yang dideklarasikan markup .aspx-nya, lalu request pertamanya.
+    public static class Pages
     {
-        public RekeningTestPage()
+        public static T Build<T>(T page) where T : RekeningPage
         {
-            ugrv_filter = new GridView { ID = "ugrv_filter", AutoGenerateColumns = false };
-            ugrv_form = new GridView { ID = "ugrv_form", AutoGenerateColumns = false };
-            ugrv_list = new GridView { ID = "ugrv_list", AutoGenerateColumns = false, AllowPaging = true, PageSize = 5 };
-            ugrv_list.RowCreated += ugrv_list_RowCreated;
-            upnl_filter = new Panel();
-            upnl_form = new Panel { Visible = false };
-            ulbl_Judul = new Label();
-            ulbl_Message = new Label();
-            ulbl_Title = new Label();
-            ubtn_Back = new ImageButton();
-            ubtn_Add = new ImageButton();
-            ubtn_Find = new ImageButton();
-            ubtn_Print = new ImageButton();
-            uhl_Export = new HyperLink();
-            foreach (GridView ugrv in new GridView[] { ugrv_filter, ugrv_form, ugrv_list })
+            page.ugrv_filter = new GridView { ID = "ugrv_filter", AutoGenerateColumns = false };
+            page.ugrv_form = new GridView { ID = "ugrv_form", AutoGenerateColumns = false };
+            page.ugrv_list = new GridView { ID = "ugrv_list", AutoGenerateColumns = false, AllowPaging = true, PageSize = 5 };
+            page.ugrv_list.RowCreated += page.ugrv_list_RowCreated;
+            page.upnl_filter = new Panel();
+            page.upnl_form = new Panel { Visible = false };
+            page.ulbl_Judul = new Label();
+            page.ulbl_Message = new Label();
+            page.ulbl_Title = new Label();
+            page.ubtn_Back = new ImageButton();
+            page.ubtn_Add = new ImageButton();
+            page.ubtn_Find = new ImageButton();
+            page.ubtn_Print = new ImageButton();
+            page.uhl_Export = new HyperLink();
+            AnggaranPage lookup = page as AnggaranPage;
+            if (page is AnggaranTreePage)
             {
-                Controls.Add(ugrv);
-                ugrv_Init(ugrv, EventArgs.Empty);
+                ((AnggaranTreePage)(object)page).utrv_Lookup = new TreeView { ID = "utrv_Lookup", ShowCheckBoxes = TreeNodeTypes.All };
+                lookup = null;
             }
+            else if (lookup != null)
+            {
+                page.ugrv_form.AllowPaging = true;
+                page.ugrv_form.PageSize = 5;
+                page.ugrv_form.RowCreated += lookup.ugrv_form_RowCreated;
+                page.ugrv_form.Columns.Add(new TemplateField { HeaderTemplate = new CheckTemplate("uchk_HPilih"), ItemTemplate = new CheckTemplate("uchk_Pilih") });
+                page.ugrv_form.Columns.Add(new BoundField { DataField = "Field" });
+                page.ugrv_form.Columns.Add(new BoundField { DataField = "Nama" });
+            }
+            foreach (GridView ugrv in new GridView[] { page.ugrv_filter, page.ugrv_form, page.ugrv_list })
+            {
+                page.Controls.Add(ugrv);
+                if (ugrv != page.ugrv_form || lookup == null)
+                    page.ugrv_Init(ugrv, EventArgs.Empty);
+            }
+            typeof(Page).GetMethod("OnInit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { EventArgs.Empty });
+            page.Page_Load(page, EventArgs.Empty);
+            return page;
         }
 
-        public GridView List { get { return ugrv_list; } }
-        public GridView Filter { get { return ugrv_filter; } }
-        public GridView Form { get { return ugrv_form; } }
-        public Panel FormPanel { get { return upnl_form; } }
-        public string Message { get { return ulbl_Message.Text; } }
-        public string Judul { get { return ulbl_Judul.Text; } }
-        public Control[] Buttons { get { return new Control[] { ubtn_Back, ubtn_Add, ubtn_Find, ubtn_Print }; } }
-        public HyperLink ExportLink { get { return uhl_Export; } }
-        public BaseViewList BasePage { get { return basePage; } }
-        public RekeningControl Dc { get { return (RekeningControl)basePage.dc; } }
-
-        public void Load()
-        {
-            OnInit(EventArgs.Empty);
-            Page_Load(this, EventArgs.Empty);
-        }
-
-        //yang dilakukan Page_Load pada postback.
-        public void Postback()
-        {
-            basePage.RequestDrawForm(ugrv_filter);
-        }
-
-        public Control FormControl(GridView ugrv, int row, string id)
+        public static Control Cell(GridView ugrv, int row, string id)
         {
             return ugrv.Rows[row].Cells[1].FindControl(id);
+        }
+
+        private class CheckTemplate : ITemplate
+        {
+            private string _Id;
+
+            public CheckTemplate(string id)
+            {
+                _Id = id;
+            }
+
+            public void InstantiateIn(Control container)
+            {
+                container.Controls.Add(new CheckBox { ID = _Id });
+            }
         }
     }
 }

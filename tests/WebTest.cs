@@ -63,6 +63,20 @@ namespace TallaVel.Common.UI.Tests
             return context;
         }
 
+        protected T Open<T>(T page) where T : Example.RekeningPage
+        {
+            CurrentPage = page;
+            Post();
+            return Pages.Build(page);
+        }
+
+        //yang dilakukan Page_Load halaman contoh pada postback.
+        protected void Postback(Example.RekeningPage page, params object[] values)
+        {
+            Post(values);
+            page.basePage.RequestDrawForm(page.ugrv_filter);
+        }
+
         protected HttpSessionState Session
         {
             get { return HttpContext.Current.Session; }

@@ -10,12 +10,14 @@ namespace Example
     //Halaman list di atas BaseViewList: list, cari, paging, form modal, hapus, edit di grid, export, footer, anak/saudara.
     public class RekeningPage : Page, IViewList
     {
-        protected GridView ugrv_list, ugrv_filter, ugrv_form;
-        protected Panel upnl_filter, upnl_form;
-        protected Label ulbl_Judul, ulbl_Message, ulbl_Title;
-        protected ImageButton ubtn_Back, ubtn_Add, ubtn_Find, ubtn_Print;
-        protected HyperLink uhl_Export;
-        protected BaseViewList basePage;
+        public GridView ugrv_list, ugrv_filter, ugrv_form;
+        public Panel upnl_filter, upnl_form;
+        public Label ulbl_Judul, ulbl_Message, ulbl_Title;
+        public ImageButton ubtn_Back, ubtn_Add, ubtn_Find, ubtn_Print;
+        public HyperLink uhl_Export;
+        public BaseViewList basePage;
+        //handler dipanggil lewat interface: BaseViewListLookup dan BaseViewListTreeLookup memakai versinya sendiri.
+        protected IBaseViewList handlers;
         protected ModalPopupProperties Mpp;
 
         protected virtual BaseViewList CreateBasePage()
@@ -26,7 +28,7 @@ namespace Example
         }
 
         //grid diberi kolomnya saat Init-nya sendiri, sebelum ViewState grid dilacak.
-        protected void ugrv_Init(object sender, EventArgs e)
+        public void ugrv_Init(object sender, EventArgs e)
         {
             GridView ugrv = (GridView)sender;
             if (ugrv.ID == "ugrv_list")
@@ -47,6 +49,7 @@ namespace Example
         {
             base.OnInit(e);
             Base().ThePage = this;
+            handlers = basePage;
             basePage.Position = BaseViewList.POSITION_LIST;
             basePage.ugrv_list = ugrv_list;
             basePage.ugrv_filter = ugrv_filter;
@@ -56,7 +59,7 @@ namespace Example
             Mpp = new ModalPopupProperties(upnl_form);
         }
 
-        protected void Page_Load(object sender, EventArgs e)
+        public void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
             {
@@ -100,12 +103,12 @@ namespace Example
         #region Events
         public void ubtn_Add_Click(object sender, ImageClickEventArgs e)
         {
-            Show(basePage.ubtn_Add_Click(sender, e, Mpp, ulbl_Judul));
+            Show(handlers.ubtn_Add_Click(sender, e, Mpp, ulbl_Judul));
         }
 
         public void ubtn_Save_Click(object sender, ImageClickEventArgs e)
         {
-            Refresh(basePage.ubtn_Save_Click(sender, e, ulbl_Judul, Mpp));
+            Refresh(handlers.ubtn_Save_Click(sender, e, ulbl_Judul, Mpp));
         }
 
         public void ubtn_Cancel_Click(object sender, ImageClickEventArgs e)

@@ -199,10 +199,10 @@ namespace TallaVel.Common.UI
         {
             tree.Nodes.Clear();
             ArrayList nodes = new ArrayList();
-            foreach (BaseBO row in rows)
+            foreach (object row in rows)
             {
-                string value = Convert.ToString(row.GetValue(keys[0])).Trim();
-                TreeNode node = new TreeNode(Convert.ToString(row.GetValue(keys[1])), value);
+                string value = Convert.ToString(row.GetType().GetProperty(keys[0]).GetValue(row, null)).Trim();
+                TreeNode node = new TreeNode(Convert.ToString(row.GetType().GetProperty(keys[1]).GetValue(row, null)), value);
                 node.Expanded = expanded;
                 TreeNode parent = null;
                 foreach (TreeNode n in nodes)

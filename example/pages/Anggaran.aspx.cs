@@ -1,0 +1,56 @@
+using System;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using TallaVel.Common.Base;
+using TallaVel.Common.UI;
+
+namespace Example
+{
+    //Halaman list di atas BaseViewListLookup: Tambah membuka grid lookup rekening, Simpan menambah baris yang dicentang.
+    public class AnggaranPage : RekeningPage
+    {
+        protected override BaseViewList CreateBasePage()
+        {
+            BaseViewList page = new BaseViewListLookup();
+            page.dc = new AnggaranControl();
+            return page;
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            Session[ConstantApp.SESSION_OBJECT_FOR_LIST_LOOKUP] = new RekeningControl();
+            Session[ConstantApp.SESSION_POSITION] = ConstantApp.POSITION_LIST;
+            base.OnInit(e);
+        }
+
+        protected IBaseViewListLookup lookup
+        {
+            get { return (IBaseViewListLookup)basePage; }
+        }
+
+        public void ubtn_FindLookup_Click(object sender, ImageClickEventArgs e)
+        {
+            Show(lookup.ubtn_FindLookup_Click(sender, e));
+        }
+
+        public void uchk_Pilih_CheckedChanged(object sender, EventArgs e)
+        {
+            Show(lookup.uchk_Pilih_CheckedChanged(sender, e));
+        }
+
+        public void uchk_HPilih_CheckedChanged(object sender, EventArgs e)
+        {
+            Show(lookup.uchk_HPilih_CheckedChanged(sender, e));
+        }
+
+        public void ugrv_form_RowCreated(object sender, GridViewRowEventArgs e)
+        {
+            lookup.ugrv_form_RowCreated(sender, e);
+        }
+
+        public void ugrv_form_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            Show(lookup.ugrv_form_PageIndexChanging(sender, e));
+        }
+    }
+}
