@@ -46,6 +46,12 @@ namespace Example
         public void ugrv_form_RowCreated(object sender, GridViewRowEventArgs e)
         {
             lookup.ugrv_form_RowCreated(sender, e);
+            //Mono memberi DataItemIndex relatif terhadap halaman grid, BaseViewListLookup memakainya sebagai indeks list.
+            if (e.Row.RowType == DataControlRowType.DataRow)
+            {
+                GridView ugrv = (GridView)sender;
+                ((CheckBox)e.Row.FindControl("uchk_Pilih")).ToolTip = (ugrv.PageIndex * ugrv.PageSize + e.Row.RowIndex).ToString();
+            }
         }
 
         public void ugrv_form_PageIndexChanging(object sender, GridViewPageEventArgs e)
