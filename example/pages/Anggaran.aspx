@@ -5,11 +5,13 @@
 </head>
 <body>
 <form id="form1" runat="server">
-  <a href="Rekening.aspx">Rekening</a> | <a href="AnggaranTree.aspx">Anggaran (lookup tree)</a> | <a href="PilihRekening.aspx?mode=1">Pilih rekening (halaman lookup)</a>
+  <a href="Rekening.aspx">Rekening</a> | <a href="AnggaranTree.aspx">Anggaran (lookup tree)</a>
   <h3><asp:Label ID="ulbl_Title" runat="server" Text="Anggaran: tambah dari lookup grid" /></h3>
   <asp:Panel ID="upnl_filter" runat="server"><asp:GridView ID="ugrv_filter" runat="server" OnInit="ugrv_Init" AutoGenerateColumns="false" /></asp:Panel>
   <asp:ImageButton ID="ubtn_Find" runat="server" AlternateText="Cari" OnClick="ubtn_Find_Click" />
   <asp:ImageButton ID="ubtn_Add" runat="server" AlternateText="Tambah" OnClick="ubtn_Add_Click" />
+  <asp:ImageButton ID="ubtn_Pilih" runat="server" AlternateText="Pilih rekening (halaman lookup)" OnClick="ubtn_Pilih_Click" />
+  <asp:ImageButton ID="ubtn_AddForm" runat="server" AlternateText="Tambah lewat form" OnClick="ubtn_AddForm_Click" />
   <asp:ImageButton ID="ubtn_Print" runat="server" AlternateText="Cetak" Visible="false" />
   <asp:ImageButton ID="ubtn_Back" runat="server" AlternateText="Kembali" Visible="false" />
   <p><asp:Label ID="ulbl_Message" runat="server" ForeColor="Maroon" /><asp:HyperLink ID="uhl_Export" runat="server" Visible="false" /></p>
@@ -21,6 +23,7 @@
       <asp:TemplateField><ItemTemplate>
         <asp:ImageButton ID="ubtn_Delete" runat="server" AlternateText="Hapus" OnClick="ubtn_Delete_Click" />
       </ItemTemplate></asp:TemplateField>
+      <asp:ButtonField CommandName="Form" Text="Form" />
     </Columns>
   </asp:GridView>
   <asp:Panel ID="upnl_form" runat="server" Visible="false" BorderStyle="Solid" BorderWidth="1">

@@ -28,6 +28,38 @@ namespace Example
             get { return (IBaseViewListLookup)basePage; }
         }
 
+        //Form: baris dibuka di halaman form (BaseFormEntry) lewat data control di session.
+        public override void ugrv_list_RowCommand(object sender, GridViewCommandEventArgs e)
+        {
+            if (e.CommandName != "Form")
+            {
+                base.ugrv_list_RowCommand(sender, e);
+                return;
+            }
+            UtilityUI.SetDataKeysFromGridView(ugrv_list, int.Parse((string)e.CommandArgument), (BaseBO)basePage.dc);
+            Open("AnggaranForm.aspx?" + ConstantApp.FIELD_MODE + "=2", basePage.dc);
+        }
+
+        public void ubtn_AddForm_Click(object sender, ImageClickEventArgs e)
+        {
+            Open("AnggaranForm.aspx", null);
+        }
+
+        //halaman lookup: rekening baris anggaran yang dipilih terpilih di sana; baris baru mulai dari nilai nol.
+        public void ubtn_Pilih_Click(object sender, ImageClickEventArgs e)
+        {
+            AnggaranControl dc = (AnggaranControl)basePage.dc.Clone();
+            dc.Nilai = 0;
+            dc.Keterangan = "";
+            Open("PilihRekening.aspx?" + ConstantApp.FIELD_MODE + "=1", dc);
+        }
+
+        protected void Open(string url, IDataControl dc)
+        {
+            Session[ConstantApp.SESSION_OBJECT_FOR_LIST] = dc;
+            Response.Redirect(url);
+        }
+
         public void ubtn_FindLookup_Click(object sender, ImageClickEventArgs e)
         {
             Show(lookup.ubtn_FindLookup_Click(sender, e));

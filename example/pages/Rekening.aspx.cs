@@ -130,7 +130,7 @@ namespace Example
             Show(ex.InnerException != null ? new Exception("Export selesai:") : ex);
         }
 
-        public void ugrv_list_RowCommand(object sender, GridViewCommandEventArgs e)
+        public virtual void ugrv_list_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             if (Array.IndexOf(new string[] { "Select", "AddChild", "AddNode", "Print" }, e.CommandName) > -1)
                 Show(basePage.ugrv_list_RowCommand(sender, e, Mpp, ulbl_Judul));
