@@ -56,7 +56,7 @@ namespace TallaVel.Common.UI.Tests
             return ugrv.Rows[row].Cells[1].FindControl(id);
         }
 
-        private class CheckTemplate : ITemplate
+        public class CheckTemplate : ITemplate
         {
             private string _Id;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Configuration;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Web;
 using System.Web.Hosting;
@@ -59,6 +60,8 @@ namespace TallaVel.Common.UI.Tests
             HttpContext context = new HttpContext(new TestRequest(query.ToString()));
             SessionStateUtility.AddHttpSessionStateToContext(context, _Container);
             context.Handler = CurrentPage;
+            if (CurrentPage != null)
+                typeof(HttpContext).GetMethod("PushHandler", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(context, new object[] { CurrentPage });
             HttpContext.Current = context;
             return context;
         }

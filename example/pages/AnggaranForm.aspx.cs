@@ -35,7 +35,7 @@ namespace Example
 
         public void InitPostUI()
         {
-            SetFocus(utxt_KodeRekening.ReadOnly ? utxt_Keterangan : utxt_KodeRekening);
+            (utxt_KodeRekening.ReadOnly ? utxt_Keterangan : utxt_KodeRekening).Attributes["autofocus"] = "autofocus";
         }
 
         public void InitUIAdd()
