@@ -11,6 +11,7 @@ namespace TallaVel.Common.UI.Tests
     {
         public static T Build<T>(T page) where T : RekeningPage
         {
+            page.EnableEventValidation = false;
             page.ugrv_filter = new GridView { ID = "ugrv_filter", AutoGenerateColumns = false };
             page.ugrv_form = new GridView { ID = "ugrv_form", AutoGenerateColumns = false };
             page.ugrv_list = new GridView { ID = "ugrv_list", AutoGenerateColumns = false, AllowPaging = true, PageSize = 5 };
@@ -25,6 +26,12 @@ namespace TallaVel.Common.UI.Tests
             page.ubtn_Find = new ImageButton();
             page.ubtn_Print = new ImageButton();
             page.uhl_Export = new HyperLink();
+            RekeningDetilPage detil = page as RekeningDetilPage;
+            if (detil != null)
+            {
+                foreach (string id in new[] { "ubtn_Add0", "ubtn_Edit0", "ubtn_Save", "ubtn_Delete", "ubtn_Back0" })
+                    typeof(RekeningDetilPage).GetField(id).SetValue(detil, new ImageButton { ID = id });
+            }
             AnggaranPage lookup = page as AnggaranPage;
             if (page is AnggaranTreePage)
             {

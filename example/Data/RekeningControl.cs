@@ -21,6 +21,17 @@ namespace Example
         private string _Type = "D";
         private string _FilterJenis = "";
         private string _FilterNama = "";
+        private int _ModePage;
+
+        public RekeningControl() : this(27)
+        {
+        }
+
+        //27: list dengan form modal; 31: satu rekening di form filter (RekeningDetil.aspx).
+        public RekeningControl(int modePage)
+        {
+            _ModePage = modePage;
+        }
 
         #region Getter Setter
         public string Kode { get { return _Kode; } set { _Kode = value; } }
@@ -37,7 +48,7 @@ namespace Example
         public override IProperties GetProperties()
         {
             ViewListProperties p = new ViewListProperties();
-            p.ModePage = 27;
+            p.ModePage = _ModePage;
             p.TitleList = "Rekening";
             p.TitleFilter = "Rekening";
             p.PrimaryKeys = new string[] { "Kode" };
@@ -63,6 +74,8 @@ namespace Example
 
         public override HashTableofParameterRow GetFilters(HttpContext context)
         {
+            if (_ModePage == 31)
+                return GetRecord(context);
             HashTableofParameterRow rows = new HashTableofParameterRow();
             ParameterRow jenis = Rows.Add(rows, "FilterJenis", "Jenis", PropertyProperty.ModeEdit.DDL, FilterJenis, true);
             jenis.Values = JENIS;
@@ -84,6 +97,24 @@ namespace Example
             jenis.Values = JENIS;
             jenis.StatementName = "Key=Field";
             return rows;
+        }
+
+        //mode 31: Kode diisi lewat tombol lookup (prompt), yang memuat rekeningnya; baris lain seperti form entri.
+        private HashTableofParameterRow GetRecord(HttpContext context)
+        {
+            HashTableofParameterRow entries = GetEntries(context);
+            HashTableofParameterRow rows = new HashTableofParameterRow();
+            ParameterRow kode = Rows.Add(rows, "Kode", "Kode", PropertyProperty.ModeEdit.Lookup, Kode, false);
+            kode.StatementName = "var v = prompt('Kode rekening:'); if (v) document.getElementsByName('{0}')[0].value = v; return v != null;";
+            kode.AllowRefresh = true;
+            foreach (string name in new string[] { "Nama", "Saldo", "Tanggal", "Aktif", "Jenis" })
+                rows.Add(name, entries[name]);
+            return rows;
+        }
+
+        public override void LoadFilter(HttpContext context)
+        {
+            Load();
         }
 
         public override void SetSelectableValues(DropDownList uddl, string field)

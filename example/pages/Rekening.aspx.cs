@@ -63,7 +63,7 @@ namespace Example
         {
             if (!IsPostBack)
             {
-                basePage.dc.Mode = 0;
+                basePage.dc.Mode = basePage.GetViewListProperties().ModePage == 31 ? 1 : 0;
                 basePage.SetModePage();
                 basePage.LoadFilter(ugrv_filter, upnl_filter, BaseViewList.FILTER);
                 Show(basePage.BindList(false, true));
