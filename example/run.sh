@@ -57,5 +57,6 @@ fastcgi-mono-server4 /applications=/:"$APP" /socket=tcp:127.0.0.1:$FCGI_PORT /pr
 FCGI=$!
 nginx -c "$WORK/nginx.conf" &
 NGINX=$!
+for i in $(seq 1 60); do (exec 3<>/dev/tcp/127.0.0.1/$FCGI_PORT) 2>/dev/null && break; sleep 1; done
 echo "TallaVel example: http://127.0.0.1:$PORT/pages/Rekening.aspx  (Ctrl-C stops it)"
 wait $FCGI

@@ -5,7 +5,7 @@
 </head>
 <body>
 <form id="form1" runat="server">
-  <a href="Rekening.aspx">Rekening</a> | <a href="Anggaran.aspx">Anggaran (lookup grid)</a> | <a href="PilihRekening.aspx?mode=1">Pilih rekening (halaman lookup)</a>
+  <a href="Rekening.aspx">Rekening</a> | <a href="Anggaran.aspx">Anggaran (lookup grid)</a>
   <h3><asp:Label ID="ulbl_Title" runat="server" Text="Anggaran: tambah dari lookup pohon" /></h3>
   <asp:Panel ID="upnl_filter" runat="server"><asp:GridView ID="ugrv_filter" runat="server" OnInit="ugrv_Init" AutoGenerateColumns="false" /></asp:Panel>
   <asp:ImageButton ID="ubtn_Find" runat="server" AlternateText="Cari" OnClick="ubtn_Find_Click" />

@@ -5,7 +5,7 @@
 </head>
 <body>
 <form id="form1" runat="server">
-  <a href="Anggaran.aspx">Anggaran (lookup grid)</a> | <a href="AnggaranTree.aspx">Anggaran (lookup tree)</a>
+  <a href="RekeningDetil.aspx">Rekening (satu data)</a> | <a href="Anggaran.aspx">Anggaran (lookup grid)</a> | <a href="AnggaranTree.aspx">Anggaran (lookup tree)</a>
   <h3><asp:Label ID="ulbl_Title" runat="server" Text="Rekening" /></h3>
   <asp:Panel ID="upnl_filter" runat="server">
     <asp:GridView ID="ugrv_filter" runat="server" OnInit="ugrv_Init" AutoGenerateColumns="false" ShowHeader="false" />
