@@ -29,6 +29,7 @@ namespace TallaVel.Common.UI.Tests
             new SoftwareBit2 { Initkey = SoftwareBit2.INITKEYJKN, Logo = new Bitmap(2, 2) }.SaveLog(Gif);
             Assert.Equal("GIF8", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Gif), 0, 4));
             string cpu = UtilityUI.GetCPUID();
+            Assert.NotEqual("", cpu);
             Assert.Equal("JKN" + cpu, Session["u53r1d"]);
             Assert.Equal(UtilityUI.GetPwdDb(SoftwareBit2.INITKEYJKN, cpu), Session["p@$$w0rd"]);
         }

@@ -233,19 +233,22 @@ namespace TallaVel.Common.UI
             return sb.ToString().Substring(0, length);
         }
 
-        //identitas prosesor seperti yang dilaporkan sistem operasi.
+        //identitas prosesor seperti yang dilaporkan sistem operasi: pembuat, keluarga, model dan revisi prosesor pertama.
         public static string GetCPUID()
         {
-            string id = Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER");
-            if (File.Exists("/proc/cpuinfo"))
+            if (!File.Exists("/proc/cpuinfo"))
+                return Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER") ?? "";
+            string[] keys = { "vendor_id", "cpu family", "model", "stepping", "CPU implementer", "CPU variant", "CPU part", "CPU revision" };
+            StringBuilder id = new StringBuilder();
+            foreach (string line in File.ReadAllLines("/proc/cpuinfo"))
             {
-                foreach (string line in File.ReadAllLines("/proc/cpuinfo"))
-                {
-                    if (id == null && line.StartsWith("model name"))
-                        id = line.Substring(line.IndexOf(':') + 1).Trim();
-                }
+                if (line.Trim() == "")
+                    break;
+                int colon = line.IndexOf(':');
+                if (colon > 0 && Array.IndexOf(keys, line.Substring(0, colon).Trim()) > -1)
+                    id.Append(line.Substring(colon + 1).Trim());
             }
-            return id ?? "";
+            return id.ToString();
         }
 
         public static string GetPwdDb(string initkey, string cpu)
