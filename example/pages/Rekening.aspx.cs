@@ -17,7 +17,11 @@ namespace Example
         public HyperLink uhl_Export;
         public BaseViewList basePage;
         //handler dipanggil lewat interface: BaseViewListLookup dan BaseViewListTreeLookup memakai versinya sendiri.
-        protected IBaseViewList handlers;
+        protected IBaseViewList handlers
+        {
+            get { return basePage; }
+        }
+
         protected ModalPopupProperties Mpp;
 
         protected virtual BaseViewList CreateBasePage()
@@ -49,7 +53,6 @@ namespace Example
         {
             base.OnInit(e);
             Base().ThePage = this;
-            handlers = basePage;
             basePage.Position = BaseViewList.POSITION_LIST;
             basePage.ugrv_list = ugrv_list;
             basePage.ugrv_filter = ugrv_filter;
