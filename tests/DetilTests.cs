@@ -52,7 +52,7 @@ namespace TallaVel.Common.UI.Tests
         public void LookupLoadsTheRecordEdit0SwitchesSaveUpdatesAndDeleteClears()
         {
             LoadKode("1.2");
-            Assert.Equal("Piutang", ((TextBox)Cell(1, "utxt_Value")).Text);
+            Assert.Equal(new[] { "1.2", "Piutang" }, new[] { 0, 1 }.Select(i => ((TextBox)Cell(i, "utxt_Value")).Text));
             page.ubtn_Mode_Click(page.ubtn_Edit0, Click);
             Assert.Equal("ubtn_Save,ubtn_Delete,ubtn_Back0", Visible());
 

@@ -58,7 +58,9 @@ namespace Example
         public void InstantiateIn(Control c)
         {
             Templates.Add(c, new Label(), "ulbl_Label", true);
-            Templates.Add(c, new TextBox(), "utxt_Value", true);
+            //Value baris ditulis di utxt_Value (SetModeLookup tidak); DrawForm membacanya sebagai sudah terisi.
+            TextBox utxt = (TextBox)Templates.Add(c, new TextBox(), "utxt_Value", true);
+            utxt.DataBinding += delegate { utxt.Text = System.Convert.ToString(((ParameterRow)DataBinder.GetDataItem(utxt.NamingContainer)).Value); };
             Templates.Add(c, new NumericBox(), "unum_Value", false);
             Templates.Add(c, new CalendarPopup(), "ucal_Value", false);
             Templates.Add(c, new CheckBox(), "uchk_Value", false);
