@@ -127,7 +127,10 @@ namespace TallaVel.Common.UI.Tests
         [Fact]
         public void FormOpenedWithTheSelectedRowShowsAndUpdatesIt()
         {
-            AnggaranFormPage page = OpenForm(new AnggaranControl { Id = 1 });
+            AnggaranPage list = Open(new AnggaranPage());
+            list.ugrv_list_RowCommand(list.ugrv_list, new GridViewCommandEventArgs(list.ugrv_list, new CommandEventArgs("Select", "0")));
+            Assert.Equal("/pages/AnggaranForm.aspx?mode=2", HttpContext.Current.Response.RedirectLocation);
+            AnggaranFormPage page = OpenForm((AnggaranControl)Session[ConstantApp.SESSION_OBJECT_FOR_LIST]);
             Assert.Equal("Anggaran - Ubah", page.ulbl_Title.Text);
             Assert.True(page.utxt_KodeRekening.ReadOnly);
             Assert.Equal("1.1.01", page.utxt_KodeRekening.Text);

@@ -61,7 +61,10 @@ namespace TallaVel.Common.UI.Tests
             SessionStateUtility.AddHttpSessionStateToContext(context, _Container);
             context.Handler = CurrentPage;
             if (CurrentPage != null)
+            {
                 typeof(HttpContext).GetMethod("PushHandler", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(context, new object[] { CurrentPage });
+                typeof(Page).GetField("_response", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(CurrentPage, context.Response);
+            }
             HttpContext.Current = context;
             return context;
         }

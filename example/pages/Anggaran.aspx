@@ -23,7 +23,6 @@
       <asp:TemplateField><ItemTemplate>
         <asp:ImageButton ID="ubtn_Delete" runat="server" AlternateText="Hapus" OnClick="ubtn_Delete_Click" />
       </ItemTemplate></asp:TemplateField>
-      <asp:ButtonField CommandName="Form" Text="Form" />
     </Columns>
   </asp:GridView>
   <asp:Panel ID="upnl_form" runat="server" Visible="false" BorderStyle="Solid" BorderWidth="1">

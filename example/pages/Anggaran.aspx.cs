@@ -28,10 +28,11 @@ namespace Example
             get { return (IBaseViewListLookup)basePage; }
         }
 
-        //Form: baris dibuka di halaman form (BaseFormEntry) lewat data control di session.
+        //Select (link Kode): baris dibuka di halaman form (BaseFormEntry) lewat data control di session;
+        //halaman pohon mengubahnya di form-nya sendiri.
         public override void ugrv_list_RowCommand(object sender, GridViewCommandEventArgs e)
         {
-            if (e.CommandName != "Form")
+            if (e.CommandName != "Select" || basePage is BaseViewListTreeLookup)
             {
                 base.ugrv_list_RowCommand(sender, e);
                 return;
