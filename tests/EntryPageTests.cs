@@ -92,6 +92,11 @@ namespace TallaVel.Common.UI.Tests
             page.ubtn_Back_Click(null, Click);
             Assert.Equal(0, Count("1.2"));
             Assert.Equal("/pages/Anggaran.aspx?mode=", HttpContext.Current.Response.RedirectLocation);
+            //dibuka lagi: list diambil ulang, tanpa centang kunjungan sebelumnya.
+            new RekeningControl { Kode = "3", Nama = "Ekuitas" }.Insert("");
+            page = OpenLookup(dc, "mode", "1");
+            Assert.Equal(8, page.ugrv_list.Rows.Count);
+            Assert.False(((CheckBox)page.ugrv_list.Rows[4].FindControl("uchk_Select")).Checked);
         }
 
         private AnggaranFormPage OpenForm(AnggaranControl dc)

@@ -93,7 +93,6 @@ namespace Example
             RekeningControl view = (RekeningControl)GetDataControl();
             view.SetValue("Filter" + ((DropDownList)FindControl(GetLookupListPropertiesSingleton().DdlFieldID)).SelectedValue,
                 ((TextBox)FindControl(GetLookupListPropertiesSingleton().TxtValueID)).Text);
-            Session[ConstantApp.DATA_ROWS] = null;
             base.ubtn_Find_Click(sender, e);
         }
 

@@ -114,8 +114,9 @@ namespace TallaVel.Common.UI
                 try
                 {
                     int index = ThePage.GetGrvList().PageIndex;
+                    int intPageSize = ThePage.GetGrvList().PageSize;
                     int j = 0;
-                    for (int i = index * 10; i < (index + 1) * 10 && i < arrBOs.Count; i++)
+                    for (int i = index * intPageSize; i < (index + 1) * intPageSize && i < arrBOs.Count; i++)
                     {
                         BaseBO objBO = (BaseBO)arrBOs[i];
                         CheckBox cboSelect =
@@ -153,6 +154,7 @@ namespace TallaVel.Common.UI
                     ResetUIDefaultSession();
                 }
                 ThePage.InitPreUI();
+                Session[ConstantApp.DATA_ROWS] = null;
                 BindList();
                 ThePage.InitPostUI();
             }
@@ -222,6 +224,7 @@ namespace TallaVel.Common.UI
 
         public void ubtn_Find_Click(object sender, ImageClickEventArgs e)
         {
+            Session[ConstantApp.DATA_ROWS] = null;
             BindList();
         }
 
