@@ -57,15 +57,19 @@ namespace TallaVel.Common.UI.Tests
             page.ubtn_Add_Click(null, Click);
             page.ugrv_form_PageIndexChanging(page.ugrv_form, new GridViewPageEventArgs(1));
             Assert.Equal(new[] { "2.1" }, Lookup(page.ugrv_form));
-            new RekeningControl { Kode = "2.2", Nama = "Utang Pajak" }.Insert("");
+            new RekeningControl { Kode = "2.1.01", Nama = "Utang Dagang" }.Insert("");
             page.ubtn_FindLookup_Click(null, Click);
-            Assert.Equal(new[] { "2.1", "2.2" }, Lookup(page.ugrv_form));
+            Assert.Equal(new[] { "2.1", "2.1.01" }, Lookup(page.ugrv_form));
+            //drill-down di halaman kedua mencentang anaknya di halaman itu.
+            Pilih(page, 0).Checked = true;
+            page.uchk_Pilih_CheckedChanged(Pilih(page, 0), EventArgs.Empty);
+            Assert.True(Pilih(page, 1).Checked);
 
             CheckBox header = new CheckBox { Checked = true };
             page.uchk_HPilih_CheckedChanged(header, EventArgs.Empty);
             page.ubtn_Save_Click(null, Click);
             Assert.Equal("2 data tersimpan!", page.ulbl_Message.Text);
-            Assert.Contains("2.2", Codes(page.ugrv_list, "KodeRekening"));
+            Assert.Contains("2.1.01", Codes(page.ugrv_list, "KodeRekening"));
         }
 
         [Fact]

@@ -38,7 +38,7 @@ namespace TallaVel.Common.UI
 
                 Session["LOOKUPROW"] = null;
                 ulbl_Judul.Text = GetViewListProperties().TitleList + " - ADD";
-                result = BindLookup();
+                result = BindLookup() ?? result;
                 Mpp.Show();
             }
             else
@@ -119,13 +119,13 @@ namespace TallaVel.Common.UI
                     int clickStyle = ((ViewListProperties)dc.GetProperties()).ClickStyle;
                     if (clickStyle == (int)ClickStyle.DrillDown)
                     {
-                        int j = 0;
+                        int j = -ugrv_form.PageIndex * ugrv_form.PageSize;
                         foreach (BaseParameter ldr in list)
                         {
                             if (ldr.Field.IndexOf(drow.Field.Trim()) == 0)
                             {
                                 ldr.Selected = drow.Selected;
-                                if (j < ugrv_form.PageSize)
+                                if (j >= 0 && j < ugrv_form.Rows.Count)
                                 {
                                     CheckBox ucb = (CheckBox)ugrv_form.Rows[j].FindControl("uchk_Pilih");
                                     ucb.Checked = ldr.Selected;
@@ -196,7 +196,7 @@ namespace TallaVel.Common.UI
             try
             {
                 ((GridView)sender).PageIndex = e.NewPageIndex;
-                BindLookup();
+                result = BindLookup();
             }
             catch (Exception ex)
             {
@@ -244,7 +244,7 @@ namespace TallaVel.Common.UI
                         dataControl = (IDataControl)Session[ConstantApp.SESSION_OBJECT_FOR_LIST_DETIL_DETIL_LOOKUP];
                     }
 
-                    if (dc != null)
+                    if (dataControl != null)
                     {
                         BaseParameter parameter = (BaseParameter)Session["PARAMETER"];
                         string sql = GetViewListProperties().LookupLabelQuery;
@@ -255,7 +255,7 @@ namespace TallaVel.Common.UI
                     }
                     else
                     {
-                        result = new Exception("Data lookup tidak terdefinisi!");
+                        throw new Exception("Data lookup tidak terdefinisi!");
                     }
                 }
                 ugrv_form.DataSource = list;
@@ -302,8 +302,8 @@ namespace TallaVel.Common.UI
                 catch (Exception)
                 {
                 }
-                drow.Selected = false;
                 ((IDataControl)dc).Insert("");
+                drow.Selected = false;
             }
             catch (Exception ex)
             {

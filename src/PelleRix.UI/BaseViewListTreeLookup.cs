@@ -183,7 +183,7 @@ namespace TallaVel.Common.UI
                     }
                     else
                     {
-                        result = new Exception("Data lookup tidak terdefinisi!");
+                        throw new Exception("Data lookup tidak terdefinisi!");
                     }
                 }
 
