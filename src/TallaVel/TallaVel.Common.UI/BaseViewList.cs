@@ -667,8 +667,9 @@ namespace TallaVel.Common.UI
 					dc.SetParamReport();
 					this.LoadFilter(ugrv_filter, upnl_filter, FILTER);
 				}
-				catch (Exception)
+				catch (Exception ea)
 				{
+					ex = ea;
 				}
 			}
 			return ex;
@@ -1090,7 +1091,7 @@ namespace TallaVel.Common.UI
 					DataControlField dcField = ugrv.Columns[columnId];
 					
 					object key = ugrv.DataKeys[i].Values[fn];
-					if (columnId == 0 && key.GetType() == typeof(DateTime))
+					if (columnId == 0 && key is DateTime)
 					{
 						((ButtonField) dcField).DataTextFormatString = "{0:dd/MM/yyyy}";
 					}
@@ -1342,7 +1343,7 @@ namespace TallaVel.Common.UI
 
 		protected void ClearDataControl(bool clearFilterFormEntry)
 		{
-			this.ClearDataControl(false, true);
+			this.ClearDataControl(false, clearFilterFormEntry);
 		}
 
 		protected void ClearDataControl(bool clearFilter, bool clearFilterFormEntry)
@@ -1991,7 +1992,7 @@ namespace TallaVel.Common.UI
 		
 		public Exception Export()
 		{
-			string path = "../Temp/file.csv"; //temp namanya hanya contoh.
+			string path = "../Temp/" + Guid.NewGuid().ToString("N") + ".csv"; //satu file untuk tiap ekspor.
 			string fs = Server.MapPath(path);
 			try 
 			{
@@ -2063,7 +2064,7 @@ namespace TallaVel.Common.UI
 			Exception e = null;
 			try
 			{
-				LoadData(row);
+				e = LoadData(row);
 				dc.SetPageKey(HttpContext.Current);
 				if (mode == 1)
 				{
