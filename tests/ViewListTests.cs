@@ -162,11 +162,15 @@ namespace TallaVel.Common.UI.Tests
         public void ExportWritesCsvOfTheListAndOffersItsLink()
         {
             page.ubtn_Export_Click(null, Click);
-            Assert.Equal("../Temp/file.csv", page.uhl_Export.NavigateUrl);
-            string[] lines = File.ReadAllLines(Path.Combine(AppPath, "Temp", "file.csv"));
+            string link = page.uhl_Export.NavigateUrl;
+            Assert.Matches("^../Temp/[0-9a-f]{32}.csv$", link);
+            string[] lines = File.ReadAllLines(Path.Combine(AppPath, "Temp", Path.GetFileName(link)));
             Assert.Equal("Kode;Nama;Saldo;Aktif;Jenis", lines[0]);
             Assert.Equal("1.1.01;Kas Kecil;1500000.00;True;K", lines[3]);
             Assert.Equal(8, lines.Length);
+            //tiap ekspor (tiap pengguna) menulis file-nya sendiri.
+            page.ubtn_Export_Click(null, Click);
+            Assert.NotEqual(link, page.uhl_Export.NavigateUrl);
         }
 
         [Fact]

@@ -15,7 +15,7 @@
   <asp:ImageButton ID="ubtn_Export" runat="server" AlternateText="Export" OnClick="ubtn_Export_Click" />
   <asp:ImageButton ID="ubtn_Print" runat="server" AlternateText="Cetak" Visible="false" />
   <asp:ImageButton ID="ubtn_Back" runat="server" AlternateText="Kembali" Visible="false" />
-  <p><asp:Label ID="ulbl_Message" runat="server" ForeColor="Maroon" /> <asp:HyperLink ID="uhl_Export" runat="server" Visible="false" Text="file.csv" /></p>
+  <p><asp:Label ID="ulbl_Message" runat="server" ForeColor="Maroon" /> <asp:HyperLink ID="uhl_Export" runat="server" Visible="false" Text="file CSV" /></p>
   <asp:GridView ID="ugrv_list" runat="server" OnInit="ugrv_Init" AutoGenerateColumns="false" AllowPaging="true" PageSize="5"
       OnRowCommand="ugrv_list_RowCommand" OnRowCreated="ugrv_list_RowCreated" OnPageIndexChanging="ugrv_list_PageIndexChanging"
       OnRowEditing="ugrv_list_RowEditing" OnRowUpdating="ugrv_list_RowUpdating" OnRowCancelingEdit="ugrv_list_RowCancelingEdit">
