@@ -1,6 +1,8 @@
+using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using eWorld.UI.Compatibility;
 using Xunit;
 
 namespace TallaVel.Common.UI.Tests
@@ -17,7 +19,9 @@ namespace TallaVel.Common.UI.Tests
                 ParameterRow jenis = Example.Rows.Add(rows, "Jenis", "Jenis", PropertyProperty.ModeEdit.Rbl, Jenis, false);
                 jenis.Values = JENIS;
                 jenis.StatementName = "Key=Field";
-                Example.Rows.Add(rows, "Type", "Tipe", PropertyProperty.ModeEdit.ModalLookup, Type, false);
+                ParameterRow tipe = Example.Rows.Add(rows, "Type", "Tipe", PropertyProperty.ModeEdit.ModalLookup, Type, false);
+                tipe.Param2 = new ParameterRow { Type = typeof(DateTime) };
+                tipe.Value2 = Tanggal;
                 ParameterRow cari = Example.Rows.Add(rows, "FilterNama", "Cari", PropertyProperty.ModeEdit.Lookup, FilterNama, true);
                 cari.StatementName = "pick('{0}','{1}','{2}')";
                 cari.AllowRefresh = true;
@@ -32,7 +36,7 @@ namespace TallaVel.Common.UI.Tests
         public void MemoRadioModalLookupLookupAndLookup2AreDrawnAndReadBack()
         {
             Example.RekeningPage page = Open(new Example.RekeningPage());
-            page.basePage.dc = new RekeningControl { Kode = "1.1.02", Nama = "Kas di Bank", Jenis = "B", Type = "D", FilterJenis = "x", Mode = 2 };
+            page.basePage.dc = new RekeningControl { Kode = "1.1.02", Nama = "Kas di Bank", Jenis = "B", Type = "D", Tanggal = new DateTime(2026, 1, 3), FilterJenis = "x", Mode = 2 };
             page.basePage.BindDataFormEntry(page.ugrv_form, BaseViewList.ENTRY);
 
             TextBox memo = (TextBox)Pages.Cell(page.ugrv_form, 0, "utxt_Value");
@@ -42,6 +46,7 @@ namespace TallaVel.Common.UI.Tests
             Assert.True(rbl.Visible);
             Assert.Equal("B", rbl.SelectedValue);
             Assert.Equal("D", ((TextBox)Pages.Cell(page.ugrv_form, 2, "utxt_Value")).Text);
+            Assert.Equal(new DateTime(2026, 1, 3), ((CalendarPopup)Pages.Cell(page.ugrv_form, 2, "ucal_Value")).SelectedDate);
             ImageButton lookup = (ImageButton)Pages.Cell(page.ugrv_form, 3, "ubtn_Lookup");
             Assert.True(lookup.Visible);
             Assert.StartsWith("pick('" + Pages.Cell(page.ugrv_form, 3, "utxt_Value").UniqueID + "'", lookup.Attributes["OnClick"]);
@@ -56,6 +61,15 @@ namespace TallaVel.Common.UI.Tests
             Example.RekeningControl row = (Example.RekeningControl)new Example.RekeningControl { Kode = "1.1.02" }.Load("");
             Assert.Equal("Bank BNI", row.Nama);
             Assert.Equal("K", row.Jenis);
+        }
+
+        [Fact]
+        public void RequiredMarkerKeepsAPercentWidth()
+        {
+            TextBox utxt = new TextBox();
+            UtilityParameterRows.SetModeEntry(new ParameterRow { Name = "Nama", Width = 95 }, new Example.RekeningControl { Mode = 1 },
+                utxt, new Label(), new RequiredFieldValidator { Text = "*" });
+            Assert.Equal(Unit.Percentage(95), utxt.Width);
         }
     }
 }

@@ -62,7 +62,7 @@ namespace TallaVel.Common.UI
             {
                 objReload.Width = new Unit(cParam.Width, UnitType.Percentage);
             }
-            if (urfv.Text.Equals("*"))
+            if (urfv.Text.Equals("*") && objReload.Width.Type == UnitType.Pixel)
             {
                 objReload.Width = new Unit(objReload.Width.Value - urfv.Width.Value - 50, UnitType.Pixel);
             }
@@ -220,7 +220,7 @@ namespace TallaVel.Common.UI
             {
                 UtilityUI.SetValueForUI(utxts[0], cParam.Value, cParam.Value.GetType());
             }
-            if (urfvs[0].Text.Equals("*"))
+            if (urfvs[0].Text.Equals("*") && utxts[0].Width.Type == UnitType.Pixel)
             {
                 utxts[0].Width = new Unit(utxts[0].Width.Value - urfvs[0].Width.Value - 50, UnitType.Pixel);
             }
@@ -239,13 +239,13 @@ namespace TallaVel.Common.UI
                 }
                 urfvs[1].ControlToValidate = "ucal_Value";
                 urfvs[1].Visible = !cParam.AllowEmpty;
-                if (cParam.Value != null)
+                if (cParam.Value2 != null)
                 {
-                    if ((DateTime)cParam.Value == new DateTime())
+                    if ((DateTime)cParam.Value2 == new DateTime())
                     {
-                        cParam.Value = DateTime.Now.Date;
+                        cParam.Value2 = DateTime.Now.Date;
                     }
-                    ucal.SelectedDate = (DateTime)cParam.Value;
+                    ucal.SelectedDate = (DateTime)cParam.Value2;
                 }
                 return;
             }
@@ -260,7 +260,7 @@ namespace TallaVel.Common.UI
             {
                 UtilityUI.SetValueForUI(utxts[1], cParam.Value2, cParam.Value2.GetType());
             }
-            if (urfvs[1].Text.Equals("*"))
+            if (urfvs[1].Text.Equals("*") && utxts[1].Width.Type == UnitType.Pixel)
             {
                 utxts[1].Width = new Unit(utxts[1].Width.Value - urfvs[1].Width.Value - 50, UnitType.Pixel);
             }
@@ -317,7 +317,7 @@ namespace TallaVel.Common.UI
                 utxts[1].Visible = true;
                 utxts[1].Width = new Unit(cParam.Param2.Width, UnitType.Percentage);
                 utxts[1].ReadOnly = utxts[1].ReadOnly && cParam.Flexible == false;
-                if (urfv.Text.Equals("*"))
+                if (urfv.Text.Equals("*") && utxts[1].Width.Type == UnitType.Pixel)
                 {
                     utxts[1].Width = new Unit(utxts[1].Width.Value - urfv.Width.Value - 100, UnitType.Pixel);
                 }
