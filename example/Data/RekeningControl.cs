@@ -161,6 +161,8 @@ namespace Example
             Kode = kode;
             Nama = "";
             Saldo = 0;
+            Tanggal = new DateTime();
+            Aktif = true;
             Jenis = "";
             Type = "D";
         }

@@ -166,7 +166,7 @@ namespace TallaVel.Common.Base
                         }
                         using (DbDataReader reader = cmd.ExecuteReader())
                         {
-                            while (reader.Read())
+                            while ((into == null || rows.Count == 0) && reader.Read())
                             {
                                 object row = into ?? Activator.CreateInstance(resultClass ?? GetType());
                                 Fill(row, reader);
