@@ -175,7 +175,7 @@ namespace TallaVel.Common.UI
                     e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor='White'");
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             { }
         }
 
@@ -187,7 +187,7 @@ namespace TallaVel.Common.UI
                 ((GridView)sender).SelectedIndex = -1;
                 BindList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }

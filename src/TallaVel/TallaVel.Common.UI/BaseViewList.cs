@@ -131,7 +131,6 @@ namespace TallaVel.Common.UI
 
 			int ModePage = this.GetViewListProperties().ModePage;
 
-			ArrayList ModePageComplete = new ArrayList(new int[] {25, 24, 22, 21, 30});
 			ArrayList ModePageBack     = new ArrayList(new int[] {26, 23, 22, 21});
 			ArrayList ModePageDetail   = new ArrayList(new int[] {21, 27, 24, 23});
 
@@ -457,7 +456,6 @@ namespace TallaVel.Common.UI
 					{
 						if (i >= cc.Count)
 							return;
-						string fn = UtilityUI.GetFieldName(cc[i]);
 						int columnId = this.GetViewListProperties().GetRealColumnId(cc, i);
 						if (columnId > 0)
 						{
@@ -715,7 +713,6 @@ namespace TallaVel.Common.UI
 			{
                 ((GridView)sender).PageIndex = e.NewPageIndex;
                 ((GridView)sender).SelectedIndex = -1;
-                ViewListProperties vLP = GetViewListProperties();
                 ex = BindList(false, true);
 			}
 			catch (Exception ea)
@@ -1061,7 +1058,6 @@ namespace TallaVel.Common.UI
 			Exception ex = null;
 			try
 			{
-				GridView ugrv = (GridView) sender;
 				if (e.Row.RowType == DataControlRowType.DataRow)
 				{
 					e.Row.Attributes.Add("onmouseover", "this.style.backgroundColor='SkyBlue'");
@@ -1187,7 +1183,6 @@ namespace TallaVel.Common.UI
 						string utxt_LabelVal 	= "utxt_LabelVal" + no;
 						string ulbl_LabelVal 	= "ulbl_LabelVal" + no;
 						string uchk_LabelVal 	= "uchk_LabelVal" + no;
-						string ubtn_LabelVal 	= "ubtn_LabelVal" + no;
 
 						Label ulbl = (Label) ugrv.Rows[i].Cells[columnId].FindControl(ulbl_LabelVal);
 						TextBox utxtVal = (TextBox) ugrv.Rows[i].Cells[columnId].FindControl(utxt_LabelVal);
@@ -1349,7 +1344,6 @@ namespace TallaVel.Common.UI
 		protected void ClearDataControl(bool clearFilter, bool clearFilterFormEntry)
 		{
 			string[] fields = this.dc.GetFields();
-            int entryStyle = this.GetViewListProperties().EntryStyle;
 
 			GridView Ugrv = this.ugrv_filter;
 
@@ -1438,18 +1432,13 @@ namespace TallaVel.Common.UI
 					allowEmpty = true;
 				}
                 bool allowRefresh = (bool)ugrv.DataKeys[row].Values["AllowRefresh"];
-                bool editable = (bool)ugrv.DataKeys[row].Values["Editable"];
 				bool enable = (bool) ugrv.DataKeys[row].Values["Enable"];
 
 				RadioButtonList uRbl = (RadioButtonList) ugrv.Rows[row].Cells[1].FindControl("orbl_Type");
                 DropDownList uddl_Value = (DropDownList)ugrv.Rows[row].Cells[1].FindControl("uddl_Value");
 				TextBox utxtVal = (TextBox) ugrv.Rows[row].Cells[1].FindControl("utxt_Value");
                 TextBox utxtVal2 = (TextBox)ugrv.Rows[row].Cells[1].FindControl("utxt_Value2");
-                TextBox utxtVal3 = (TextBox)ugrv.Rows[row].Cells[1].FindControl("utxt_Value3");
-                TextBox utxtVal4 = (TextBox)ugrv.Rows[row].Cells[1].FindControl("utxt_Value4");
                 Label ulbl_Label2 = (Label)ugrv.Rows[row].Cells[1].FindControl("ulbl_Label2");
-                CalendarPopup ucal_Value = (CalendarPopup)ugrv.Rows[row].Cells[1].FindControl("ucal_Value");
-				NumericBox unumVal = (NumericBox) ugrv.Rows[row].Cells[1].FindControl("unum_Value");
                 ImageButton ubtnLookup = (ImageButton)ugrv.Rows[row].Cells[1].FindControl("ubtn_Lookup");
 				Image uimgLookup = (Image) ugrv.Rows[row].Cells[1].FindControl("uimg_Lookup");
 				RequiredFieldValidator uRv = (RequiredFieldValidator) ugrv.Rows[row].Cells[1].FindControl("urfv_Value");				
@@ -1527,11 +1516,8 @@ namespace TallaVel.Common.UI
 		protected Exception SaveData(Label ulbl_Judul, ModalPopupProperties Mpp)
 		{
 			Exception ex = null;
-			GridView ugrv_lst = ugrv_list;
 			GridView ugrv = ugrv_form;
-			bool cek = true;
-
-			cek = GetRequest(HttpContext.Current, dc, ugrv, true);
+			bool cek = GetRequest(HttpContext.Current, dc, ugrv, true);
 			if (!cek && GetViewListProperties().ModeEntry != 11)
 			{
 				HashTableofParameterRow htPRow = this.dc.GetEntries(HttpContext.Current);
@@ -1584,13 +1570,12 @@ namespace TallaVel.Common.UI
 			Exception ex = null;
 			try
 			{
-				GridView ugrv_lst = ugrv_list;
 				string[] strReadOnlyFields = GetViewListProperties().ReadOnlyFields;
 
 				IDataControl clone = (IDataControl) dc.Clone();
 				if (id != -1)
 				{
-					UtilityUI.SetDataKeysFromGridView(ugrv_lst, id, (BaseBO) dc, strReadOnlyFields);
+					UtilityUI.SetDataKeysFromGridView(ugrv_list, id, (BaseBO) dc, strReadOnlyFields);
 				}
 				dc.Load();
 				foreach (string strField in strReadOnlyFields)
@@ -1628,8 +1613,6 @@ namespace TallaVel.Common.UI
                 CalendarPopup ucal_Value = (CalendarPopup)ugrv.Rows[i].Cells[1].FindControl("ucal_Value");
                 DropDownList uddlVal = (DropDownList)ugrv.Rows[i].Cells[1].FindControl("uddl_Value");
                 RadioButtonList uRbl = (RadioButtonList)ugrv.Rows[i].Cells[1].FindControl("orbl_Type");
-                ImageButton ubtnLoVVal = (ImageButton)ugrv.Rows[i].Cells[1].FindControl("ubtn_Lookup");
-                RequiredFieldValidator uRv = (RequiredFieldValidator)ugrv.Rows[i].Cells[1].FindControl("urfv_Value");				
 
 				if (isrequest)
 				{
@@ -1906,7 +1889,6 @@ namespace TallaVel.Common.UI
 
 		protected void ubtn_link_Click(object sender, ImageClickEventArgs args)
 		{
-			ImageButton imgButton = (ImageButton) sender;
 			this.dc = (IDataControl) this.ThePage.Session["object_temp"];
 		}
 

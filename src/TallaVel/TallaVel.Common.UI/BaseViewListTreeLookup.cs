@@ -84,7 +84,6 @@ namespace TallaVel.Common.UI
             {
                 try
                 {
-                    ArrayList list = (ArrayList)Session["LOOKUPROW"];
                     int j = 0;
                     foreach (TreeNode tn in Tree.CheckedNodes)
                     {

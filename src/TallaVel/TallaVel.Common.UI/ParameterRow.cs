@@ -176,7 +176,7 @@ namespace TallaVel.Common.UI
                     }
                     ucal.SelectedDate = (DateTime)cParam.Value;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
             }
@@ -200,7 +200,7 @@ namespace TallaVel.Common.UI
                 {
                     uchk.Checked = (bool)cParam.Value;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
             }
@@ -365,7 +365,7 @@ namespace TallaVel.Common.UI
                     {
                         val = dc.GetValue(arrFields[3]) == null ? "" : dc.GetValue(arrFields[3]);
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         val = "";
                     }
@@ -496,7 +496,7 @@ namespace TallaVel.Common.UI
                     uddl.Text = val.ToString();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             if (cParam.AllowRefresh)
