@@ -51,8 +51,7 @@ namespace TallaVel.Common.UI
         public IDataControl GetDataControl(BaseBO BO)
         {
             IDataControl objDataControl = GetDataControlFromSession();
-            BaseBO objBaseBO = (BaseBO)objDataControl;
-            objBaseBO.SetValue(ThePage.GetLookupListPropertiesSingleton().LookupBO, BO);
+            objDataControl.SetValue(ThePage.GetLookupListPropertiesSingleton().LookupBO, BO);
             return objDataControl;
         }
         public void ResetUIDefaultSession()

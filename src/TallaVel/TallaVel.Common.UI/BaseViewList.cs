@@ -951,7 +951,7 @@ namespace TallaVel.Common.UI
 				ulbl_Judul.Text = this.GetViewListProperties().TitleList + " - ADD";
 				if (this.GetViewListProperties().ForceInsert)
 				{
-					((BaseDataControl) dc).Insert("");
+					dc.Insert("");
 				}
 				else
 				{
@@ -1329,7 +1329,7 @@ namespace TallaVel.Common.UI
 			}
 			catch (Exception e)
 			{
-				TallaVel.Common.Base.IDataControl clazzException = (TallaVel.Common.Base.IDataControl) this.ThePage.Session[ConstantApp.SESSION_ERROR_CLASS];
+				IDataControl clazzException = (IDataControl) this.ThePage.Session[ConstantApp.SESSION_ERROR_CLASS];
 				ex = new Exception(((string) clazzException.GetType().GetMethod("ShowMessage", new Type[] {typeof(string)}).Invoke(
 					clazzException, new object[] {e.Message})));
 			}
@@ -1364,7 +1364,7 @@ namespace TallaVel.Common.UI
 			if (!clearFilter) 
 			{
 				HashTableofParameterRow htParamRows = this.dc.GetFilters(HttpContext.Current);
-				foreach (ParameterRow oRow in ((Hashtable) htParamRows).Values)
+				foreach (ParameterRow oRow in htParamRows.Values)
 				{
 					string name = oRow.Name;
 					string[] names = name.Split(new char[] {','}, StringSplitOptions.RemoveEmptyEntries);
@@ -1732,7 +1732,7 @@ namespace TallaVel.Common.UI
 					CheckBox uchkVal			= (CheckBox) ugrv.Rows[row].Cells[1].FindControl("uchk_Value");
 
 					string fn = (string) ugrv.DataKeys[row].Values["Name"];
-					ParameterRow oRow = (ParameterRow) ((Hashtable) list)[fn];
+					ParameterRow oRow = (ParameterRow) list[fn];
 					if(oRow != null)
 					{
 						string[] strAllowNulls = GetViewListProperties().AllowNulls;

@@ -91,7 +91,7 @@ namespace TallaVel.Common.UI
                 }
 
                 ((IDataControlUI)dc).AfterSave();
-                ((IDataControl)dc).Parameter = new BaseParameter();
+                dc.Parameter = new BaseParameter();
                 result = this.BindList(true);
                 Session["LOOKUPROW"] = null;
                 BindLookup();
@@ -294,15 +294,15 @@ namespace TallaVel.Common.UI
             Exception result = null;
             try
             {
-                ((IDataControl)dc).Parameter = drow;
+                dc.Parameter = drow;
                 try
                 {
-                    ((IDataControl)((IDataControlUI)dc)).SetPrimaryKey();
+                    dc.SetPrimaryKey();
                 }
                 catch (Exception)
                 {
                 }
-                ((IDataControl)dc).Insert("");
+                dc.Insert("");
                 drow.Selected = false;
             }
             catch (Exception ex)

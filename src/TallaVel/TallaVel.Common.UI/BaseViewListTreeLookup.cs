@@ -32,7 +32,7 @@ namespace TallaVel.Common.UI
             if ((entryStyle & (int)EntryStyle.TreeConstant) == (int)EntryStyle.TreeConstant)
             {
                 ClearDataControl(false);
-                ((BaseDataControl)dc).Mode = (int)DataMode.New;
+                dc.Mode = (int)DataMode.New;
 
                 try
                 {
@@ -72,7 +72,7 @@ namespace TallaVel.Common.UI
             }
 
             Exception result = null;
-            int mode = ((BaseDataControl)dc).Mode;
+            int mode = dc.Mode;
             if (mode != (int)DataMode.New)
             {
                 if ((GetViewListProperties().EntryStyle & (int)EntryStyle.Form) == (int)EntryStyle.Form)
@@ -94,14 +94,14 @@ namespace TallaVel.Common.UI
                         {
                             if (!result.Message.Contains("rincian obyek"))
                             {
-                                ((IDataControl)dc).Parameter = new BaseParameter();
+                                dc.Parameter = new BaseParameter();
                                 this.BindList(true);
                                 Session["LOOKUPROW"] = null;
                                 return new Exception(result.Message + "\n" + j.ToString() + " data tersimpan!", new Exception("-1"));
                             }
                             else if (Tree.CheckedNodes.Count == 1)
                             {
-                                ((IDataControl)dc).Parameter = new BaseParameter();
+                                dc.Parameter = new BaseParameter();
                                 this.BindList(true);
                                 Session["LOOKUPROW"] = null;
                                 return new Exception(result.Message + "\n" + j.ToString() + " data tersimpan!", new Exception("-1"));
@@ -112,7 +112,7 @@ namespace TallaVel.Common.UI
                     }
 
                     ((IDataControlUI)dc).AfterSave();
-                    ((IDataControl)dc).Parameter = new BaseParameter();
+                    dc.Parameter = new BaseParameter();
                     result = this.BindList(true);
                     Session["LOOKUPROW"] = null;
                     result = new Exception(j.ToString() + " data tersimpan!", new Exception("1"));
@@ -175,7 +175,7 @@ namespace TallaVel.Common.UI
                         BaseBO dataParameter = (BaseBO)dc;
                         dataParameter.Parameter = parameter;
                         ((IDataControlUI)dc).SetPageKey(HttpContext.Current);
-                        string boName = ((BaseDataControl)dataControl).GetType().Name;
+                        string boName = dataControl.GetType().Name;
                         list = ((BaseDataControl)dataControl).View(boName.Replace("Control", ""), sql, dataParameter);
 
                         Session["LOOKUPROW"] = list;
@@ -204,16 +204,16 @@ namespace TallaVel.Common.UI
             Exception result = null;
             try
             {
-                ((IDataControl)dc).Parameter = drow;
+                dc.Parameter = drow;
                 try
                 {
-                    ((IDataControl)((IDataControlUI)dc)).SetPrimaryKey();
+                    dc.SetPrimaryKey();
                 }
                 catch (Exception)
                 {
                 }
                 drow.Selected = false;
-                ((IDataControl)dc).Insert("");
+                dc.Insert("");
             }
             catch (Exception ex)
             {

@@ -28,7 +28,7 @@ namespace TallaVel.Common.UI
                         TextBox utxt, Label ulbl, RequiredFieldValidator urfv)
         {
             WebControl objReload = utxt;
-            if (((BaseDataControl)dc).Mode == 1)
+            if (dc.Mode == 1)
             {
                 utxt.ReadOnly = !cParam.Enable;
             }
@@ -94,7 +94,7 @@ namespace TallaVel.Common.UI
             urfv.Visible = !cParam.AllowEmpty;
             urfv.ControlToValidate = "orbl_Type";
 
-            if (((BaseDataControl)dc).Mode == 2)
+            if (dc.Mode == 2)
             {
                 orbl.Enabled = cParam.Editable && cParam.Enable;
             }
@@ -104,7 +104,7 @@ namespace TallaVel.Common.UI
         #region SetModeMemo
         public static void SetModeMemo(ParameterRow cParam, IDataControl dc, TextBox utxt, RequiredFieldValidator urfv)
         {
-            if (((BaseDataControl)dc).Mode == 1)
+            if (dc.Mode == 1)
             {
                 utxt.ReadOnly = !cParam.Enable;
             }
@@ -388,7 +388,7 @@ namespace TallaVel.Common.UI
                         }
                     }
                 }
-                if (((BaseDataControl)dc).Mode == 1)
+                if (dc.Mode == 1)
                 {
                     btn.Visible = cParam.AllowRefresh && cParam.Enable;
                     img.Visible = cParam.AllowRefresh == false && cParam.Enable;
