@@ -71,7 +71,7 @@ namespace TallaVel.Common.UI
                 }
                 if (HttpContext.Current.Request[ConstantApp.FIELD_MODE] != null)
                 {
-                    int intPageIndex = ThePage.GetGrvList().PageSize;
+                    int intPageSize = ThePage.GetGrvList().PageSize;
                     if (objDataControl != null)
                     {
                         BaseBO objBO = (BaseBO)objDataControl;
@@ -93,8 +93,8 @@ namespace TallaVel.Common.UI
                         {
                             if (ThePage.GetGrvList().AllowPaging)
                             {
-                                ThePage.GetGrvList().PageIndex = i / intPageIndex;
-                                ThePage.GetGrvList().SelectedIndex = i % intPageIndex;
+                                ThePage.GetGrvList().PageIndex = i / intPageSize;
+                                ThePage.GetGrvList().SelectedIndex = i % intPageSize;
                             }
                             else
                             {
@@ -235,8 +235,8 @@ namespace TallaVel.Common.UI
                 (CheckBox)objGvr.FindControl(ThePage.GetLookupListPropertiesSingleton().ChkSelect);
                 cboSelect.Checked = ((CheckBox)sender).Checked;
                 ArrayList arrBOs = (ArrayList)Session[ConstantApp.DATA_ROWS];
-                string intIndex = cboSelect.ToolTip;
-                BaseBO objBO = (BaseBO)arrBOs[int.Parse(intIndex)];
+                string strIndex = cboSelect.ToolTip;
+                BaseBO objBO = (BaseBO)arrBOs[int.Parse(strIndex)];
                 objBO.Selected = cboSelect.Checked;
             }
         }
@@ -246,8 +246,8 @@ namespace TallaVel.Common.UI
             if (sender != null)
             {
                 ArrayList arrBOs = (ArrayList)Session[ConstantApp.DATA_ROWS];
-                string intIndex = ((CheckBox)sender).ToolTip;
-                BaseBO objBO = (BaseBO)arrBOs[int.Parse(intIndex)];
+                string strIndex = ((CheckBox)sender).ToolTip;
+                BaseBO objBO = (BaseBO)arrBOs[int.Parse(strIndex)];
                 objBO.Selected = ((CheckBox)sender).Checked;
             }
         }

@@ -261,8 +261,8 @@ namespace TallaVel.Common.UI
 				return e;
 			}
 			GridView Ugrv = this.ugrv_list;
-			ViewListProperties vieWLP = this.GetViewListProperties();
-			int ModePage = vieWLP.ModePage;
+			ViewListProperties viewLP = this.GetViewListProperties();
+			int ModePage = viewLP.ModePage;
 			long tick1 = DateTime.Now.Ticks;
 			long tick2 = 0;
 			long tick3 = 0;
@@ -275,7 +275,7 @@ namespace TallaVel.Common.UI
 				try
 				{
 					this.dc.SetPageKey(HttpContext.Current);
-					string strStatement = vieWLP.StatementLabelForViewList;
+					string strStatement = viewLP.StatementLabelForViewList;
 
 					switch (this.Position)
 					{
@@ -344,7 +344,7 @@ namespace TallaVel.Common.UI
 
 					if (selected)
 					{
-						string[] keys = vieWLP.PrimaryKeys;
+						string[] keys = viewLP.PrimaryKeys;
 						if (keys.Length == 0)
 						{
 							keys = this.dc.GetFields();
@@ -366,7 +366,7 @@ namespace TallaVel.Common.UI
 					e = new Exception(ea.Message, new Exception("-2"));
 				}
 
-				int[] footers = vieWLP.Footers;
+				int[] footers = viewLP.Footers;
 				if (list != null)
 					this.ugrv_list.ShowFooter = (footers.Length > 0) && (Ugrv.EditIndex == -1) && (list.Count > 0);
 				int i = 0;
@@ -1590,7 +1590,7 @@ namespace TallaVel.Common.UI
 			return ex;
 		}
 
-		protected static bool GetRequest(HttpContext ThePage, IDataControl dc, GridView ugrv, bool isrequest)
+		protected static bool GetRequest(HttpContext context, IDataControl dc, GridView ugrv, bool isrequest)
 		{
 			bool flag = true;
 			for (int i = ugrv.Rows.Count - 1; i >= 0; i--)
@@ -1616,15 +1616,15 @@ namespace TallaVel.Common.UI
 
 				if (isrequest)
 				{
-					if (ThePage.Request[unumVal.UniqueID] != null)
-						unumVal.Text = ThePage.Request[unumVal.UniqueID];
-					utxtVal.Text = ThePage.Request[utxtVal.UniqueID];
-					utxtVal2.Text = ThePage.Request[utxtVal2.UniqueID];
-					utxtVal3.Text = ThePage.Request[utxtVal3.UniqueID];
-					utxtVal4.Text = ThePage.Request[utxtVal4.UniqueID];
-                    uddlVal.Text = ThePage.Request[uddlVal.UniqueID];
-					uRbl.Text = ThePage.Request[uRbl.UniqueID];
-					uchkVal.Checked = (ThePage.Request[uchkVal.UniqueID] == "on");
+					if (context.Request[unumVal.UniqueID] != null)
+						unumVal.Text = context.Request[unumVal.UniqueID];
+					utxtVal.Text = context.Request[utxtVal.UniqueID];
+					utxtVal2.Text = context.Request[utxtVal2.UniqueID];
+					utxtVal3.Text = context.Request[utxtVal3.UniqueID];
+					utxtVal4.Text = context.Request[utxtVal4.UniqueID];
+                    uddlVal.Text = context.Request[uddlVal.UniqueID];
+					uRbl.Text = context.Request[uRbl.UniqueID];
+					uchkVal.Checked = (context.Request[uchkVal.UniqueID] == "on");
 				}
 				TextBox[] arru = new TextBox[] {utxtVal, utxtVal2, utxtVal3, utxtVal4};
 				string[] flds = fn.Split(new char[] {','}, StringSplitOptions.RemoveEmptyEntries);

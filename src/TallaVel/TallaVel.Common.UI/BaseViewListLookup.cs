@@ -52,18 +52,18 @@ namespace TallaVel.Common.UI
 
         public Exception ubtn_Save_Click(object sender, ImageClickEventArgs e, Label ulbl_title_form, ModalPopupProperties Mpp)
         {
-            string i = "1";
-            object session;
+            string stUpdate = "1";
+            object dataUser;
             try
             {
-                session = ThePage.Session["DataUser"];
-                i = (string)(session.GetType().GetProperty("Stupdate").GetValue(session, null));
+                dataUser = ThePage.Session["DataUser"];
+                stUpdate = (string)(dataUser.GetType().GetProperty("Stupdate").GetValue(dataUser, null));
             }
             catch (Exception)
             {
 
             }
-            if (i != "1")
+            if (stUpdate != "1")
             {
                 return (new Exception("Anda tidak mempunyai hak akses untuk menyimpan data!"));
             }
@@ -272,12 +272,12 @@ namespace TallaVel.Common.UI
 
                 ugrv_form.DataBind();
                 int pageIndex = ugrv_form.PageIndex;
-                int i2 = 0;
+                int rowIndex = 0;
                 int pageSize = ugrv_form.PageSize;
                 for (int i = pageIndex * pageSize; i < ((pageIndex + 1) * pageSize) && i < list.Count; ++i)
                 {
                     BaseParameter drow = (BaseParameter)list[i];
-                    CheckBox uchk_Pilih = (CheckBox)ugrv_form.Rows[i2++].FindControl("uchk_Pilih");
+                    CheckBox uchk_Pilih = (CheckBox)ugrv_form.Rows[rowIndex++].FindControl("uchk_Pilih");
                     uchk_Pilih.Checked = drow.Selected;
                 }
             }

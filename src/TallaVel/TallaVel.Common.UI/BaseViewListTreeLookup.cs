@@ -55,18 +55,18 @@ namespace TallaVel.Common.UI
 
         public Exception ubtn_Save_Click(object sender, ImageClickEventArgs e, Label ulbl_Judul, ModalPopupProperties Mpp)
         {
-            string i = "1";
-            object session;
+            string stUpdate = "1";
+            object dataUser;
             try
             {
-                session = ThePage.Session["DataUser"];
-                i = (string)(session.GetType().GetProperty("Stupdate").GetValue(session, null));
+                dataUser = ThePage.Session["DataUser"];
+                stUpdate = (string)(dataUser.GetType().GetProperty("Stupdate").GetValue(dataUser, null));
             }
             catch (Exception)
             {
 
             }
-            if (i != "1")
+            if (stUpdate != "1")
             {
                 return (new Exception("Anda tidak mempunyai hak akses untuk menyimpan data!"));
             }

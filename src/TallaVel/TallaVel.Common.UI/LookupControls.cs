@@ -44,12 +44,12 @@ namespace TallaVel.Common.UI
             get { return _Title; }
             set { _Title = value; }
         }
-        public LookupControls(TextBox t1, TextBox t2, TextBox t3, ImageButton b1, Label label, Label title)
+        public LookupControls(TextBox key, TextBox kode, TextBox uraian, ImageButton btn, Label label, Label title)
         {
-            Key = t1;
-            Kode = t2;
-            Uraian = t3;
-            Btn = b1;
+            Key = key;
+            Kode = kode;
+            Uraian = uraian;
+            Btn = btn;
             Label = label;
             Title = title;
         }
