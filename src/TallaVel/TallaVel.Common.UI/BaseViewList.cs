@@ -7,6 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using AtlasControlToolkit;
 using TallaVel.Common.Base;
+using TallaVel.Common.Lib;
 using eWorld.UI.Compatibility;
 
 namespace TallaVel.Common.UI
@@ -141,9 +142,9 @@ namespace TallaVel.Common.UI
 			if (ModePage == 31) //detil
 			{
 				if (Ctrls.Length > 5)
-					Ctrls[5].Visible = (this.dc.Mode == 1);
+					Ctrls[5].Visible = (this.dc.Mode == (int)DataMode.New);
 				if (Ctrls.Length > 6)
-					Ctrls[6].Visible = (this.dc.Mode == 1);
+					Ctrls[6].Visible = (this.dc.Mode == (int)DataMode.New);
 				if (Ctrls.Length > 7)
 					Ctrls[7].Visible = (this.dc.Mode == 2);
 				if (Ctrls.Length > 8)
@@ -154,7 +155,7 @@ namespace TallaVel.Common.UI
 					Ctrls[10].Visible = true;
 				if (Ctrls.Length > 11)
 				{
-					if (this.dc.Mode == 1)
+					if (this.dc.Mode == (int)DataMode.New)
 						((Label) Ctrls[11]).Text = GetViewListProperties().TitleFilter + " - Add";
 					else
 						((Label) Ctrls[11]).Text = GetViewListProperties().TitleFilter + " - Edit";
@@ -603,7 +604,7 @@ namespace TallaVel.Common.UI
 					this.dc.SetPageKey(HttpContext.Current);
 					ex = this.LoadData(index);
 					this.dc.SetPageKey(HttpContext.Current);
-					this.BindDataFormEntry(this.ugrv_form, 2);
+					this.BindDataFormEntry(this.ugrv_form, ENTRY);
 					//pindahkan ke dalam session supaya cepat dalam proses update.
 					BaseBO clone = (BaseBO) this.dc.Clone();
 					this.ThePage.Session[ConstantApp.SESSION_CURRENT_OBJECT] = clone;
@@ -641,7 +642,7 @@ namespace TallaVel.Common.UI
 				}
 				else
 				{
-					this.dc.Mode = 1;
+					this.dc.Mode = (int)DataMode.New;
 				}
 			}
 			else if (commandName.Equals("AddChild"))
@@ -652,7 +653,7 @@ namespace TallaVel.Common.UI
 			else if (commandName.Equals("AddNode"))
 			{
 				dc.Mode = 4;
-				ex = AddData(sender, index, POSITION_LIST + 1, Mpp, ulbl_Judul);
+				ex = AddData(sender, index, POSITION_LIST_DETIL, Mpp, ulbl_Judul);
 			}
 			else if (commandName.Equals("Print"))
 			{
@@ -896,7 +897,7 @@ namespace TallaVel.Common.UI
 					{
 						GetRequest(HttpContext.Current, dc, this.ugrv_filter, true);
 						this.dc.SetPrimaryKey();
-						if (this.dc.Mode == 1)
+						if (this.dc.Mode == (int)DataMode.New)
 						{
 							this.dc.Insert("");
 							ex = new Exception("Tambah data berhasil!", new Exception("1"));
@@ -921,7 +922,7 @@ namespace TallaVel.Common.UI
 			else if(((ImageButton) sender).ID == "ubtn_Back0")
 			{
 				ClearDataControl(true, true);
-				this.dc.Mode = 1;
+				this.dc.Mode = (int)DataMode.New;
 				ex = this.LoadFilter(ugrv_filter, upnl_filter, FILTER);
 				this.SetModePage();
 			}
@@ -934,7 +935,7 @@ namespace TallaVel.Common.UI
 			try
 			{
 				ugrv_list.SelectedIndex = -1;
-				this.dc.Mode = 1;
+				this.dc.Mode = (int)DataMode.New;
 				ClearDataControl(false);
 				try
 				{
@@ -990,7 +991,7 @@ namespace TallaVel.Common.UI
 					this.dc.SetPrimaryKey();
 					dc.Delete("");
 					ClearDataControl(true, true);
-					this.dc.Mode = 1;
+					this.dc.Mode = (int)DataMode.New;
 					ex = this.LoadFilter(ugrv_filter, upnl_filter, FILTER);
 					this.SetModePage();
 				}
@@ -1530,7 +1531,7 @@ namespace TallaVel.Common.UI
 				{
 					BaseDataControlUI.SetNull(dc);	//suapay NUll bisa masuk ke dalam db.
 					int mode = this.dc.Mode;
-					if (mode == 1 || mode == 4 || mode == 3)
+					if (mode == (int)DataMode.New || mode == 4 || mode == 3)
 					{
 						if (mode == 3)
 						{	//khusus untuk TreeView
@@ -1900,7 +1901,7 @@ namespace TallaVel.Common.UI
 				if (bo == null)
 				{
 					ClearDataControl(false);
-					this.dc.Mode = 1;
+					this.dc.Mode = (int)DataMode.New;
 				}
 				else
 				{
@@ -2048,7 +2049,7 @@ namespace TallaVel.Common.UI
 			{
 				e = LoadData(row);
 				dc.SetPageKey(HttpContext.Current);
-				if (mode == 1)
+				if (mode == POSITION_LIST)
 				{
 					ulbl_Judul.Text = this.GetViewListProperties().TitleList + " - ADD ANAK";
 					BaseBO clone = (BaseBO) dc.Clone();
@@ -2062,7 +2063,7 @@ namespace TallaVel.Common.UI
 						e = ex;
 					}
 				}
-				else if(mode == 2)
+				else if(mode == POSITION_LIST_DETIL)
 				{
 					ulbl_Judul.Text = this.GetViewListProperties().TitleList + " - ADD SAUDARA";
 					try

@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using TallaVel.Common.Base;
+using TallaVel.Common.Lib;
 using eWorld.UI.Compatibility;
 
 namespace TallaVel.Common.UI
@@ -28,7 +29,7 @@ namespace TallaVel.Common.UI
                         TextBox utxt, Label ulbl, RequiredFieldValidator urfv)
         {
             WebControl objReload = utxt;
-            if (dc.Mode == 1)
+            if (dc.Mode == (int)DataMode.New)
             {
                 utxt.ReadOnly = !cParam.Enable;
             }
@@ -104,7 +105,7 @@ namespace TallaVel.Common.UI
         #region SetModeMemo
         public static void SetModeMemo(ParameterRow cParam, IDataControl dc, TextBox utxt, RequiredFieldValidator urfv)
         {
-            if (dc.Mode == 1)
+            if (dc.Mode == (int)DataMode.New)
             {
                 utxt.ReadOnly = !cParam.Enable;
             }
@@ -388,7 +389,7 @@ namespace TallaVel.Common.UI
                         }
                     }
                 }
-                if (dc.Mode == 1)
+                if (dc.Mode == (int)DataMode.New)
                 {
                     btn.Visible = cParam.AllowRefresh && cParam.Enable;
                     img.Visible = cParam.AllowRefresh == false && cParam.Enable;
